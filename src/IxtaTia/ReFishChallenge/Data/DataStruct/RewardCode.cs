@@ -1,0 +1,8 @@
+public class RewardCode
+{
+    public int num;
+
+    public string code = "";
+
+    public int reward;
+}

@@ -1,0 +1,8 @@
+public class Position 
+{
+    public string num = "";
+
+    public string name="";
+
+    public int exp;
+}
