@@ -2,7 +2,6 @@ using FairyGUI;
 using GameFramework.Event;
 using UnityEngine.Events;
 using UnityGameFramework.Runtime;
-using Game;
 
 public class DragWindow : Window {
     public DelLambda delLambda;

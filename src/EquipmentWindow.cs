@@ -1,6 +1,5 @@
 using FairyGUI;
 using GameFramework.Event;
-using Sirenix.Utilities;
 using UnityEngine.Events;
 using UnityGameFramework.Runtime;
 

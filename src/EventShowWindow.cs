@@ -18,7 +18,7 @@ public class EventShowWindow : Window {
     private BattleHero 招募的英雄 = new BattleHero();
 
     protected override void OnInit() {
-        adManager = FindObjectOfType<AdManager>();
+        adManager = UnityEngine.Object.FindObjectOfType<AdManager>();
         adManager.LoadAd(奖励名称.默认.ToString());
         contentPane = UIPackage.CreateObject("Main", "EventShowWindow").asCom;
         modal = true;

@@ -1,7 +1,5 @@
 using System;
-using Cysharp.Threading.Tasks;
 using FairyGUI;
-using Game;
 using UnityEngine.Events;
 
 public class HeroWindow : Window {

@@ -14,7 +14,7 @@ public class LockHeroWindow : Window {
     private int unlockPrice = 500;
 
     protected override void OnInit() {
-        adManager = FindObjectOfType<AdManager>();
+        adManager = UnityEngine.Object.FindObjectOfType<AdManager>();
         adManager.LoadAd(奖励名称.默认.ToString());
         contentPane = UIPackage.CreateObject("Main", "LockHeroWindow").asCom;
         modal = true;

@@ -1,6 +1,5 @@
 using FairyGUI;
 using GameFramework.Event;
-using MyTool;
 using UnityEngine;
 using UnityGameFramework.Runtime;
 
@@ -10,7 +9,7 @@ public class RandomItemWindow : Window {
     private Equipment equipment = new Equipment();
 
     protected override void OnInit() {
-        adManager = FindObjectOfType<AdManager>();
+        adManager = UnityEngine.Object.FindObjectOfType<AdManager>();
         adManager.LoadAd(奖励名称.默认.ToString());
         GameEntry.GetComponent<EventComponent>().Subscribe(广告观看完毕事件参数.EventId, watchedAD);
         contentPane = UIPackage.CreateObject("Main", "RandomItemWindow").asCom;

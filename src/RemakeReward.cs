@@ -13,7 +13,7 @@ public class RemakeReward : Window {
     private EventComponent eventComponent;
 
     protected override void OnInit() {
-        AdManager adManager = FindObjectOfType<AdManager>();
+        AdManager adManager = UnityEngine.Object.FindObjectOfType<AdManager>();
         adManager.LoadAd(奖励名称.默认.ToString());
         eventComponent = GameEntry.GetComponent<EventComponent>();
         contentPane = UIPackage.CreateObject("Main", "RemakeReward").asCom;

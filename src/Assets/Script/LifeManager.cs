@@ -9,7 +9,6 @@ using System.Collections;
 using GameFramework.Event;
 using Newtonsoft.Json;
 using UnityEngine.Networking;
-using ES3Types;
 
 public class LifeManager : MonoBehaviour
 {
@@ -678,14 +677,15 @@ public class LifeManager : MonoBehaviour
                 flag = false;
                 break;
             }
-            eventData = (eventDatas[UnityEngine.Random.Range(0, eventDatas.Count)].Clone() as EventData);
+            int index = UnityEngine.Random.Range(0, eventDatas.Count);
+            eventData = (eventDatas[index].Clone() as EventData);
             if (eventData.checkCondition())
             {
                 flag = false;
             }
             else
             {
-                eventDatas.Remove(eventData);
+                eventDatas.RemoveAt(index);
             }
         }
         return eventData;

@@ -116,6 +116,7 @@ public class TalentInfoWindow : Window
                 return;
             }
 
+            HeroManager.share.AchNum -= itemMoney;
             this.talent = HeroManager.share.unlockTalents(finalTalent.hero,finalTalent.name);
             checkWatchNum();
 

@@ -26,4 +26,23 @@ public static class ColorPresets
         return new UnityEngine.Color(0.654902f, 0.19607843f, 0.2901961f, 1f);
     }
 
+    public static UnityEngine.Color colorRare()
+    {
+        return colorRare(default(UnityEngine.Color));
+    }
+
+    public static UnityEngine.Color colorEpic()
+    {
+        return colorEpic(default(UnityEngine.Color));
+    }
+
+    public static UnityEngine.Color colorLegend()
+    {
+        return colorLegend(default(UnityEngine.Color));
+    }
+
+    public static UnityEngine.Color colorBad()
+    {
+        return colorBad(default(UnityEngine.Color));
+    }
 }

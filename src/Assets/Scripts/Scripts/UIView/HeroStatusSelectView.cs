@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using FairyGUI;
-using Main;
 using Newtonsoft.Json.Linq;
 using GameFramework.Event;
 using UnityGameFramework.Runtime;
@@ -83,41 +82,41 @@ public class HeroStatusSelectView : Window
         if (item.FRC < 5) {
           FRC.color = Color.black;
         } else if (item.FRC < 15) {
-          FRC.color = ColorPresets.colorRare;
+          FRC.color = ColorPresets.colorRare();
         } else if (item.FRC < 20) {
-          FRC.color = ColorPresets.colorEpic;
+          FRC.color = ColorPresets.colorEpic();
         } else  {
-          FRC.color = ColorPresets.colorLegend;
+          FRC.color = ColorPresets.colorLegend();
         }
 
         if (item.ITG < 5) {
           ITG.color = Color.black;
         } else if (item.ITG < 15) {
-          ITG.color = ColorPresets.colorRare;
+          ITG.color = ColorPresets.colorRare();
         } else if (item.ITG < 20) {
-          ITG.color = ColorPresets.colorEpic;
+          ITG.color = ColorPresets.colorEpic();
         } else  {
-          ITG.color = ColorPresets.colorLegend;
+          ITG.color = ColorPresets.colorLegend();
         }
 
         if (item.LOY < 5) {
           LOY.color = Color.black;
         } else if (item.LOY < 15) {
-          LOY.color = ColorPresets.colorRare;
+          LOY.color = ColorPresets.colorRare();
         } else if (item.LOY < 20) {
-          LOY.color = ColorPresets.colorEpic;
+          LOY.color = ColorPresets.colorEpic();
         } else  {
-          LOY.color = ColorPresets.colorLegend;
+          LOY.color = ColorPresets.colorLegend();
         }
 
         if (item.MLT < 5) {
           MLT.color = Color.black;
         } else if (item.MLT < 15) {
-          MLT.color = ColorPresets.colorRare;
+          MLT.color = ColorPresets.colorRare();
         } else if (item.MLT < 20) {
-          MLT.color = ColorPresets.colorEpic;
+          MLT.color = ColorPresets.colorEpic();
         } else  {
-          MLT.color = ColorPresets.colorLegend;
+          MLT.color = ColorPresets.colorLegend();
         }
 
         heroList.AddChild(button);

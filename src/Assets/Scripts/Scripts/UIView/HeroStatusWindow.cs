@@ -1,6 +1,5 @@
 using UnityEngine;
 using FairyGUI;
-using Main;
 using UnityGameFramework.Runtime;
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using FairyGUI;
-using Main;
 using GameFramework.Event;
 using UnityGameFramework.Runtime;
 

@@ -115,53 +115,53 @@ public class GameStart : MonoBehaviour
 		mainView.Center();
 		mainView.SetSize(GRoot.inst.width, GRoot.inst.height);
 		mainView.MakeFullScreen();
-		mainView.GetChild("start").asButton.onClick.Add(delegate
+		mainView.GetChild("start").asButton.onClick.Add(delegate()
 		{
 			ChoseHeroWindow chooseHeroWindow = new ChoseHeroWindow();
 			chooseHeroWindow.Show();
 			chooseHeroWindow.Center();
 		});
-		mainView.GetChild("bag").asButton.onClick.Add(delegate
+		mainView.GetChild("bag").asButton.onClick.Add(delegate()
 		{
 			BagViewWindow bagViewWindow = new BagViewWindow();
 			bagViewWindow.Show();
 			bagViewWindow.Center();
 		});
-		mainView.GetChild("shop").asButton.onClick.Add(delegate
+		mainView.GetChild("shop").asButton.onClick.Add(delegate()
 		{
 			ShopViewWindow shopViewWindow = new ShopViewWindow();
 			shopViewWindow.Show();
 			shopViewWindow.Center();
 		});
-		mainView.GetChild("chengjiu").asButton.onClick.Add(delegate
+		mainView.GetChild("chengjiu").asButton.onClick.Add(delegate()
 		{
 			HeroSelectView window = new HeroSelectView();
 			window.Show();
 			window.Center();
 		});
-		mainView.GetChild("setting").asButton.onClick.Add(delegate
+		mainView.GetChild("setting").asButton.onClick.Add(delegate()
 		{
 			SettingWindow window = null;
 			window = new SettingWindow();
 			window.Show();
 			window.Center();
 		});
-		mainView.GetChild("age_tips").asButton.onClick.Add(delegate
+		mainView.GetChild("age_tips").asButton.onClick.Add(delegate()
 		{
 			AgeTipWindow window = null;
 			window = new AgeTipWindow();
 			window.Show();
 			window.Center();
 		});
-		mainView.GetChild("rankButton").asButton.onClick.Add(delegate
+		mainView.GetChild("rankButton").asButton.onClick.Add(delegate()
 		{
 			LifeManager.share.showInfo("即将上线");
 		});
-		mainView.GetChild("share_word").asButton.onClick.Add(delegate
+		mainView.GetChild("share_word").asButton.onClick.Add(delegate()
 		{
 			Application.OpenURL( new WWW("https://jq.qq.com/?_wv=1027&k=GROUP_KEY").url);
 		});
-		mainView.GetChild("share_item").asButton.onClick.Add(delegate
+		mainView.GetChild("share_item").asButton.onClick.Add(delegate()
 		{
 			GiftWindow window = new GiftWindow();
 			window.Show();
@@ -407,7 +407,7 @@ public class GameStart : MonoBehaviour
 		foreach(BattleHero general in LifeManager.share.副将)
 		{
 			GButton content = UIPackage.CreateObject("Main", "GeneralSkillCell").asButton;
-			content.onClick.Add(delegate
+			content.onClick.Add(delegate()
 			{
 				BattleHeroSkill skill_ = BattleManager.share.battleHeroSkillList.Find((BattleHeroSkill x) => x.name == general.skill);
 				LifeManager.share.showInfo("【" + general.skill + "】：" + skill_.desc);
@@ -777,14 +777,14 @@ public class GameStart : MonoBehaviour
 				}
 				GTextField text3 = asButton.GetChild("text").asTextField;
 				text3.text = choice.Split('-')[0];
-				asButton.onClick.Add(delegate
+				asButton.onClick.Add(delegate()
 				{
 					if (text3.text == "学习" && choice.Split('-')[1] == "1")
 					{
 						SkillLearnWindow skillLearnWindow = new SkillLearnWindow();
 						skillLearnWindow.Show();
 						skillLearnWindow.Center();
-						skillLearnWindow.setKill(需要杀人: false);
+						skillLearnWindow.setKill(advance: false);
 						choseList.alpha = 0f;
 						choseList.RemoveChildrenToPool();
 						choseList.height = 38f;
@@ -816,6 +816,7 @@ public class GameStart : MonoBehaviour
 		infoList.AddChildAt(comp, 0);
 		infoList.scrollPane.ScrollTop(true);
 		refreshNum();
+		judgeDeath();
 		if (eventData.英雄事件)
 		{
 			comp.GetChild("n4").asLoader.url = "ui://Main/hero_word_board";
@@ -1114,7 +1115,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1128,7 +1129,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1142,7 +1143,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1156,7 +1157,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1170,7 +1171,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1184,7 +1185,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1198,7 +1199,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1212,7 +1213,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate
+		statusAnim.onPlayEnd.Add(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1238,7 +1239,7 @@ public class GameStart : MonoBehaviour
 				GMovieClip statusAnim = content.GetChild("anim").asMovieClip;
 				statusAnim.alpha = 1f;
 				statusAnim.SetPlaySettings(0, -1, 1, 0);
-				statusAnim.onPlayEnd.Add(delegate
+				statusAnim.onPlayEnd.Add(delegate()
 				{
 					statusAnim.alpha = 0f;
 					statusAnim.playing = false;
@@ -1253,7 +1254,7 @@ public class GameStart : MonoBehaviour
 			GMovieClip statusAnim = content.GetChild("anim").asMovieClip;
 			statusAnim.alpha = 1f;
 			statusAnim.SetPlaySettings(0, -1, 1, 0);
-			statusAnim.onPlayEnd.Add(delegate
+			statusAnim.onPlayEnd.Add(delegate()
 			{
 				statusAnim.alpha = 0f;
 				statusAnim.playing = false;
