@@ -25,4 +25,46 @@ public static class Play
         Assert.Equal("", GameHost.Input(path));
         return GameHost.Screen();
     }
+
+    public static string Life()
+    {
+        Start();
+        Click("confirm");
+        Click("start");
+        Click("list/0/confirm");
+        Click("randomStatus");
+        Click("confirm");
+        return Click("confirm");
+    }
+
+    public static string Until(Func<string, bool> reached, Func<string, string> choose = null, int steps = 600)
+    {
+        string screen = GameHost.Screen();
+        for (int i = 0; i < steps && !reached(screen); i++)
+        {
+            screen = Click(choose?.Invoke(screen) ?? Next(screen));
+        }
+        Assert.True(reached(screen), screen);
+        return screen;
+    }
+
+    public static string Next(string screen)
+    {
+        string top = screen.Substring(3, screen.IndexOf(" ==", StringComparison.Ordinal) - 3);
+        switch (top)
+        {
+            case "LifeSimulator":
+                return screen.Contains("info_list/0/choseList/0 [button]") ? "info_list/0/choseList/0" : "info_list";
+            case "EventShowWindow":
+                return "choseList/0";
+            case "SkillLearnWindow":
+                return "close";
+            case "TipsWindow":
+                return "back";
+            case "RemakeReward":
+                return "item_1";
+            default:
+                return "confirm";
+        }
+    }
 }

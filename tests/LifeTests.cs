@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class LifeTests
+{
+    private static bool Top(string screen, string component)
+    {
+        return screen.StartsWith("== " + component + " ==");
+    }
+
+    [Fact]
+    public void ChoosingAHeroShowsUnlockedHeroesAndOpensTheStatShare()
+    {
+        Play.Start();
+        Play.Click("confirm");
+        string screen = Play.Click("start");
+        HeroData hero = HeroManager.share.getHeroDatas().Find(x => x.isStart == 1);
+        Assert.Contains("list/0/name: " + hero.name, screen);
+        Assert.Contains("list/0/frc_num: " + hero.FRC, screen);
+        Assert.Contains("list/0/ArmyType: " + hero.Arms, screen);
+        Assert.DoesNotContain("list/1/", screen);
+        screen = Play.Click("list/0/confirm");
+        Assert.True(Top(screen, "ChoseStatus"), screen);
+        Assert.Contains("leftStatus: 剩余属性点：15", screen);
+    }
+
+    [Fact]
+    public void StatsMustAllBeSharedBeforeTheLifeStarts()
+    {
+        Play.Start();
+        Play.Click("confirm");
+        Play.Click("start");
+        Play.Click("list/0/confirm");
+        HeroData hero = LifeManager.share.heroData;
+        string screen = Play.Click("list/0/add");
+        Assert.Contains("list/0/text: " + (hero.FRC + 1), screen);
+        Assert.Contains("剩余属性点：14", screen);
+        screen = Play.Click("list/0/reduce");
+        Assert.Contains("剩余属性点：15", screen);
+        screen = Play.Click("confirm");
+        Assert.True(Top(screen, "TipsWindow"), screen);
+        Assert.Contains("属性还未分配完", screen);
+        Play.Click("back");
+        screen = Play.Click("list/1/all");
+        Assert.Contains("剩余属性点：0", screen);
+        Assert.True(Top(Play.Click("confirm"), "NewGuyStart3Window"));
+        screen = Play.Click("confirm");
+        Assert.True(Top(screen, "LifeSimulator"), screen);
+        Assert.Contains("heroName: " + hero.name, screen);
+        Assert.Contains("list/1/num: " + (hero.ITG + 15), screen);
+    }
+
+    [Fact]
+    public void ClicksPassTheYearsWithEventsAndSeasons()
+    {
+        Play.Life();
+        string screen = Play.Click("info_list");
+        Assert.Contains("info_list/0/age: 0岁 :", screen);
+        Assert.Equal(1, LifeManager.share.AGE);
+        int money = LifeManager.share.Money;
+        Assert.True(money > 0);
+        screen = Play.Until(s => LifeManager.share.AGE >= 20 && s.Contains("岁 春:"));
+        Assert.Contains("info_list/0/age: ", screen);
+    }
+
+    [Fact]
+    public void SkillsAreLearnedForMoney()
+    {
+        Play.Life();
+        string screen = Play.Until(s => Top(s, "SkillLearnWindow"));
+        LifeManager.share.Money = 1000;
+        Assert.Contains("list/2/", screen);
+        Play.Click("list/0");
+        Assert.Single(LifeManager.share.battleSkillList);
+        Assert.True(LifeManager.share.Money < 1000);
+        Assert.Contains("LifeList/0", GameHost.Screen());
+    }
+
+    [Fact]
+    public void SoldiersAreRaisedInASpringOfATenthYear()
+    {
+        Play.Life();
+        Play.Until(s => Top(s, "EventShowWindow") && s.Contains("全部钱粮征兵"));
+        LifeManager.share.Money = 100;
+        Play.Click("choseList/0");
+        Assert.Equal(0, LifeManager.share.Money);
+        Assert.True(LifeManager.share.Soldiers > 0);
+    }
+
+    [Fact]
+    public void AGeneralIsRecruitedAndShowsHisSkill()
+    {
+        Play.Life();
+        LifeManager.share.LOY = 1000;
+        string screen = Play.Until(s => Top(s, "EventShowWindow") && s.Contains("直接招募"));
+        Assert.True(LifeManager.share.AGE > 20);
+        screen = Play.Click("choseList/2");
+        Assert.Single(LifeManager.share.副将);
+        Assert.Contains("GeneralSkills/0", screen);
+    }
+
+    [Fact]
+    public void AWarIsFoughtThroughToItsOutcome()
+    {
+        Play.Life();
+        string screen = Play.Until(s => Top(s, "ShowWarInfoWindow"));
+        string war = BattleManager.share.战场名称;
+        Assert.Contains(war, screen);
+        foreach (BattleHero enemy in BattleManager.share.fightBattleEnemy)
+        {
+            Assert.Contains(enemy.name, screen);
+        }
+        List<string> outcomes = new List<string> { BattleManager.share.战斗胜利的事件字符, BattleManager.share.战斗失败的事件字符 };
+        Play.Click("confirm");
+        screen = Play.Until(s => Top(s, "EventRunWindow"), s => Top(s, "EventShowWindow") ? "choseList/0" : "info_list");
+        string outcome = LifeManager.share.存储的战斗信息.类型 == "战胜" ? outcomes[0] : outcomes[1];
+        screen = Play.Click("confirm");
+        Assert.Equal("", LifeManager.share.存储的战斗信息.描述);
+        Assert.Contains(LifeManager.share.dealWithEvent(outcome, true).desc, screen);
+    }
+
+    [Fact]
+    public void DeathLeadsToTheSummaryAndARewardForTheBag()
+    {
+        Play.Life();
+        string screen = Play.Until(s => Top(s, "DoubleAchWindow"));
+        int ach = LifeManager.share.achNum;
+        int before = HeroManager.share.AchNum;
+        screen = Play.Click("confirm");
+        Assert.True(Top(screen, "RemakeReward"), screen);
+        int bag = HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count;
+        screen = Play.Until(s => Top(s, "LifeSummary"), s => Top(s, "RemakeReward") ? "item_1" : Play.Next(s));
+        Assert.Contains("name/text: " + LifeManager.share.heroData.name, screen);
+        Assert.Contains("age/text: " + LifeManager.share.AGE + "岁", screen);
+        Assert.Equal(bag + 1, HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count);
+        screen = Play.Click("start");
+        Assert.True(Top(screen, "Main"), screen);
+        Assert.Equal(before + ach, HeroManager.share.AchNum);
+    }
+}
