@@ -109,9 +109,13 @@ public static class GameHost
                 continue;
             }
             string childPath = path + (component is GList ? i.ToString() : child.name);
-            if (child is GButton)
+            if (child is GButton || !child.onClick.isEmpty)
             {
                 screen.Append(childPath + " [button]\n");
+            }
+            else if (child is GTextInput)
+            {
+                screen.Append(childPath + " [input]: " + child.text + "\n");
             }
             else if (child is GTextField && !string.IsNullOrEmpty(child.text))
             {
@@ -146,6 +150,10 @@ public static class GameHost
         if (target == null)
         {
             return "No such object: " + typed[0].Trim() + "\n";
+        }
+        if (!target.enabled)
+        {
+            return "Disabled: " + typed[0].Trim() + "\n";
         }
         try
         {

@@ -196,7 +196,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random random = new System.Random();
+        private static System.Random random = new System.Random();
+        public static void InitState(int seed) => random = new System.Random(seed);
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
     }
