@@ -29,9 +29,14 @@ public class LifeTests
     {
         Play.Start();
         Play.Click("confirm");
+        Equipment weapon = HeroManager.share.makeEquipment(1, "武器");
+        HeroManager.share.saveEquipment(weapon);
         Play.Click("start");
         Play.Click("list/0/confirm");
         HeroData hero = LifeManager.share.heroData;
+        Assert.True(Top(Play.Click("weapon_list/1"), "BagSelectView"));
+        Assert.True(Top(Play.Click("list/0"), "EquipmentUseWindow"));
+        Assert.Contains("weapon_list/1/name: " + weapon.name, Play.Click("use"));
         string screen = Play.Click("list/0/add");
         Assert.Contains("list/0/text: " + (hero.FRC + 1), screen);
         Assert.Contains("剩余属性点：14", screen);
@@ -41,13 +46,15 @@ public class LifeTests
         Assert.True(Top(screen, "TipsWindow"), screen);
         Assert.Contains("属性还未分配完", screen);
         Play.Click("back");
+        Assert.Contains("剩余属性点：25", Play.Click("reward"));
         screen = Play.Click("list/1/all");
         Assert.Contains("剩余属性点：0", screen);
         Assert.True(Top(Play.Click("confirm"), "NewGuyStart3Window"));
         screen = Play.Click("confirm");
         Assert.True(Top(screen, "LifeSimulator"), screen);
         Assert.Contains("heroName: " + hero.name, screen);
-        Assert.Contains("list/1/num: " + (hero.ITG + 15), screen);
+        Assert.Contains("list/1/num: " + (hero.ITG + 25 + weapon.ITG), screen);
+        Assert.Contains("list/0/num: " + (hero.FRC + weapon.FRC), screen);
     }
 
     [Fact]
@@ -64,16 +71,27 @@ public class LifeTests
     }
 
     [Fact]
-    public void SkillsAreLearnedForMoney()
+    public void SkillsAreLearnedForMoneyForgottenOrSkipped()
     {
         Play.Life();
         string screen = Play.Until(s => Top(s, "SkillLearnWindow"));
-        LifeManager.share.Money = 1000;
         Assert.Contains("list/2/", screen);
+        LifeManager.share.Money = 1000;
+        Play.Click("refresh");
+        Assert.Equal(990, LifeManager.share.Money);
+        Assert.Contains("传说", Play.Click("ad_btn"));
         Play.Click("list/0");
-        Assert.Single(LifeManager.share.battleSkillList);
-        Assert.True(LifeManager.share.Money < 1000);
-        Assert.Contains("LifeList/0", GameHost.Screen());
+        BattleHeroSkill skill = Assert.Single(LifeManager.share.battleSkillList);
+        Assert.Equal(4, skill.level);
+        Assert.Equal(990 - skill.money, LifeManager.share.Money);
+        screen = Play.Click("info_list");
+        Assert.Contains("你学习了【" + skill.name + "】", screen);
+        Assert.True(Top(Play.Click("LifeList/0"), "LifeSkillWindow"));
+        Play.Click("forget");
+        Assert.Empty(LifeManager.share.battleSkillList);
+        Play.Until(s => Top(s, "SkillLearnWindow"));
+        Assert.True(Top(Play.Click("close"), "SipSkillWindow"));
+        Assert.Contains("你没学习", Play.Click("confirm"));
     }
 
     [Fact]
@@ -136,5 +154,20 @@ public class LifeTests
         screen = Play.Click("start");
         Assert.True(Top(screen, "Main"), screen);
         Assert.Equal(before + ach, HeroManager.share.AchNum);
+    }
+
+    [Fact]
+    public void TheAdTakesAllRewardsAndFourTimesTheMerit()
+    {
+        Play.Life();
+        Play.Until(s => Top(s, "DoubleAchWindow"));
+        int ach = LifeManager.share.achNum;
+        int bag = HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count;
+        Play.Click("confirm");
+        Play.Click("allItem");
+        Assert.Equal(bag + 3, HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count);
+        Play.Until(s => Top(s, "LifeSummary"));
+        Assert.True(Top(Play.Click("double"), "Main"));
+        Assert.Equal(ach * 4, HeroManager.share.AchNum);
     }
 }
