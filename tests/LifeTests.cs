@@ -3,11 +3,6 @@ using Xunit;
 
 public class LifeTests
 {
-    private static bool Top(string screen, string component)
-    {
-        return screen.StartsWith("== " + component + " ==");
-    }
-
     [Fact]
     public void ChoosingAHeroShowsUnlockedHeroesAndOpensTheStatShare()
     {
@@ -20,7 +15,7 @@ public class LifeTests
         Assert.Contains("list/0/ArmyType: " + hero.Arms, screen);
         Assert.DoesNotContain("list/1/", screen);
         screen = Play.Click("list/0/confirm");
-        Assert.True(Top(screen, "ChoseStatus"), screen);
+        Assert.True(Play.Top(screen, "ChoseStatus"), screen);
         Assert.Contains("leftStatus: 剩余属性点：15", screen);
     }
 
@@ -34,8 +29,8 @@ public class LifeTests
         Play.Click("start");
         Play.Click("list/0/confirm");
         HeroData hero = LifeManager.share.heroData;
-        Assert.True(Top(Play.Click("weapon_list/1"), "BagSelectView"));
-        Assert.True(Top(Play.Click("list/0"), "EquipmentUseWindow"));
+        Assert.True(Play.Top(Play.Click("weapon_list/1"), "BagSelectView"));
+        Assert.True(Play.Top(Play.Click("list/0"), "EquipmentUseWindow"));
         Assert.Contains("weapon_list/1/name: " + weapon.name, Play.Click("use"));
         string screen = Play.Click("list/0/add");
         Assert.Contains("list/0/text: " + (hero.FRC + 1), screen);
@@ -43,15 +38,15 @@ public class LifeTests
         screen = Play.Click("list/0/reduce");
         Assert.Contains("剩余属性点：15", screen);
         screen = Play.Click("confirm");
-        Assert.True(Top(screen, "TipsWindow"), screen);
+        Assert.True(Play.Top(screen, "TipsWindow"), screen);
         Assert.Contains("属性还未分配完", screen);
         Play.Click("back");
         Assert.Contains("剩余属性点：25", Play.Click("reward"));
         screen = Play.Click("list/1/all");
         Assert.Contains("剩余属性点：0", screen);
-        Assert.True(Top(Play.Click("confirm"), "NewGuyStart3Window"));
+        Assert.True(Play.Top(Play.Click("confirm"), "NewGuyStart3Window"));
         screen = Play.Click("confirm");
-        Assert.True(Top(screen, "LifeSimulator"), screen);
+        Assert.True(Play.Top(screen, "LifeSimulator"), screen);
         Assert.Contains("heroName: " + hero.name, screen);
         Assert.Contains("list/1/num: " + (hero.ITG + 25 + weapon.ITG), screen);
         Assert.Contains("list/0/num: " + (hero.FRC + weapon.FRC), screen);
@@ -74,7 +69,7 @@ public class LifeTests
     public void SkillsAreLearnedForMoneyForgottenOrSkipped()
     {
         Play.Life();
-        string screen = Play.Until(s => Top(s, "SkillLearnWindow"));
+        string screen = Play.Until(s => Play.Top(s, "SkillLearnWindow"));
         Assert.Contains("list/2/", screen);
         LifeManager.share.Money = 1000;
         Play.Click("refresh");
@@ -86,11 +81,11 @@ public class LifeTests
         Assert.Equal(990 - skill.money, LifeManager.share.Money);
         screen = Play.Click("info_list");
         Assert.Contains("你学习了【" + skill.name + "】", screen);
-        Assert.True(Top(Play.Click("LifeList/0"), "LifeSkillWindow"));
+        Assert.True(Play.Top(Play.Click("LifeList/0"), "LifeSkillWindow"));
         Play.Click("forget");
         Assert.Empty(LifeManager.share.battleSkillList);
-        Play.Until(s => Top(s, "SkillLearnWindow"));
-        Assert.True(Top(Play.Click("close"), "SipSkillWindow"));
+        Play.Until(s => Play.Top(s, "SkillLearnWindow"));
+        Assert.True(Play.Top(Play.Click("close"), "SipSkillWindow"));
         Assert.Contains("你没学习", Play.Click("confirm"));
     }
 
@@ -98,7 +93,7 @@ public class LifeTests
     public void SoldiersAreRaisedInASpringOfATenthYear()
     {
         Play.Life();
-        Play.Until(s => Top(s, "EventShowWindow") && s.Contains("全部钱粮征兵"));
+        Play.Until(s => Play.Top(s, "EventShowWindow") && s.Contains("全部钱粮征兵"));
         LifeManager.share.Money = 100;
         Play.Click("choseList/0");
         Assert.Equal(0, LifeManager.share.Money);
@@ -110,7 +105,7 @@ public class LifeTests
     {
         Play.Life();
         LifeManager.share.LOY = 1000;
-        string screen = Play.Until(s => Top(s, "EventShowWindow") && s.Contains("直接招募"));
+        string screen = Play.Until(s => Play.Top(s, "EventShowWindow") && s.Contains("直接招募"));
         Assert.True(LifeManager.share.AGE > 20);
         screen = Play.Click("choseList/2");
         Assert.Single(LifeManager.share.副将);
@@ -121,7 +116,7 @@ public class LifeTests
     public void AWarIsFoughtThroughToItsOutcome()
     {
         Play.Life();
-        string screen = Play.Until(s => Top(s, "ShowWarInfoWindow"));
+        string screen = Play.Until(s => Play.Top(s, "ShowWarInfoWindow"));
         string war = BattleManager.share.战场名称;
         Assert.Contains(war, screen);
         foreach (BattleHero enemy in BattleManager.share.fightBattleEnemy)
@@ -130,7 +125,7 @@ public class LifeTests
         }
         List<string> outcomes = new List<string> { BattleManager.share.战斗胜利的事件字符, BattleManager.share.战斗失败的事件字符 };
         Play.Click("confirm");
-        screen = Play.Until(s => Top(s, "EventRunWindow"), s => Top(s, "EventShowWindow") ? "choseList/0" : "info_list");
+        screen = Play.Until(s => Play.Top(s, "EventRunWindow"), s => Play.Top(s, "EventShowWindow") ? "choseList/0" : "info_list");
         string outcome = LifeManager.share.存储的战斗信息.类型 == "战胜" ? outcomes[0] : outcomes[1];
         screen = Play.Click("confirm");
         Assert.Equal("", LifeManager.share.存储的战斗信息.描述);
@@ -141,18 +136,18 @@ public class LifeTests
     public void DeathLeadsToTheSummaryAndARewardForTheBag()
     {
         Play.Life();
-        string screen = Play.Until(s => Top(s, "DoubleAchWindow"));
+        string screen = Play.Until(s => Play.Top(s, "DoubleAchWindow"));
         int ach = LifeManager.share.achNum;
         int before = HeroManager.share.AchNum;
         screen = Play.Click("confirm");
-        Assert.True(Top(screen, "RemakeReward"), screen);
-        int bag = HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count;
-        screen = Play.Until(s => Top(s, "LifeSummary"), s => Top(s, "RemakeReward") ? "item_1" : Play.Next(s));
+        Assert.True(Play.Top(screen, "RemakeReward"), screen);
+        int bag = Play.Bag();
+        screen = Play.Until(s => Play.Top(s, "LifeSummary"), s => Play.Top(s, "RemakeReward") ? "item_1" : Play.Next(s));
         Assert.Contains("name/text: " + LifeManager.share.heroData.name, screen);
         Assert.Contains("age/text: " + LifeManager.share.AGE + "岁", screen);
-        Assert.Equal(bag + 1, HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count);
+        Assert.Equal(bag + 1, Play.Bag());
         screen = Play.Click("start");
-        Assert.True(Top(screen, "Main"), screen);
+        Assert.True(Play.Top(screen, "Main"), screen);
         Assert.Equal(before + ach, HeroManager.share.AchNum);
     }
 
@@ -160,14 +155,14 @@ public class LifeTests
     public void TheAdTakesAllRewardsAndFourTimesTheMerit()
     {
         Play.Life();
-        Play.Until(s => Top(s, "DoubleAchWindow"));
+        Play.Until(s => Play.Top(s, "DoubleAchWindow"));
         int ach = LifeManager.share.achNum;
-        int bag = HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count;
+        int bag = Play.Bag();
         Play.Click("confirm");
         Play.Click("allItem");
-        Assert.Equal(bag + 3, HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count);
-        Play.Until(s => Top(s, "LifeSummary"));
-        Assert.True(Top(Play.Click("double"), "Main"));
+        Assert.Equal(bag + 3, Play.Bag());
+        Play.Until(s => Play.Top(s, "LifeSummary"));
+        Assert.True(Play.Top(Play.Click("double"), "Main"));
         Assert.Equal(ach * 4, HeroManager.share.AchNum);
     }
 }

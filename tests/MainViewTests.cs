@@ -5,11 +5,6 @@ using Xunit;
 
 public class MainViewTests
 {
-    private static bool Top(string screen, string component)
-    {
-        return screen.StartsWith("== " + component + " ==");
-    }
-
     private static string Main()
     {
         Play.Start();
@@ -24,7 +19,7 @@ public class MainViewTests
         ES3.Save("QuitTime", DateTime.Now.AddMinutes(-125));
         GameHost.Launch();
         string screen = GameHost.Screen();
-        Assert.True(Top(screen, "OfflineRewardsWindow"), screen);
+        Assert.True(Play.Top(screen, "OfflineRewardsWindow"), screen);
         Assert.Contains("4个时辰", screen);
         Play.Click("confirm");
         Assert.Equal(4, HeroManager.share.AchNum);
@@ -33,7 +28,7 @@ public class MainViewTests
         ES3.Save("NewGuyStart1", true);
         ES3.Save("QuitTime", DateTime.Now.AddHours(5));
         GameHost.Launch();
-        Assert.True(Top(GameHost.Screen(), "Main"));
+        Assert.True(Play.Top(GameHost.Screen(), "Main"));
         Assert.Equal(0, HeroManager.share.AchNum);
     }
 
@@ -45,7 +40,7 @@ public class MainViewTests
         Play.Click("bag");
         string screen = Play.Click("weapon");
         Assert.Contains("list/0 [button]", screen);
-        Assert.True(Top(Play.Click("list/0"), "EquipmentBreakDownWindow"));
+        Assert.True(Play.Top(Play.Click("list/0"), "EquipmentBreakDownWindow"));
         screen = Play.Click("breakDown");
         Assert.Contains("你获得了功勋*", screen);
         Assert.True(HeroManager.share.AchNum > 0);
@@ -61,7 +56,7 @@ public class MainViewTests
         Play.Click("back");
         HeroManager.share.AchNum = 1000;
         string screen = Play.Click("box_3");
-        Assert.True(Top(screen, "OpenBoxWindow"), screen);
+        Assert.True(Play.Top(screen, "OpenBoxWindow"), screen);
         Play.Click("confirm");
         Assert.Equal(900, HeroManager.share.AchNum);
         string rare = HeroManager.share.shopRareItem.name;
@@ -71,7 +66,7 @@ public class MainViewTests
         Play.Click("back");
         Play.Click("ten");
         Assert.Equal(100, HeroManager.share.AchNum);
-        Assert.Equal(12, HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count);
+        Assert.Equal(12, Play.Bag());
     }
 
     [Fact]
@@ -82,7 +77,7 @@ public class MainViewTests
         Play.Click("confirm");
         HeroManager.share.AchNum = 600;
         string screen = Play.Click("list/2");
-        Assert.True(Top(screen, "LockHeroWindow"), screen);
+        Assert.True(Play.Top(screen, "LockHeroWindow"), screen);
         Play.Click("confirm");
         Assert.Equal(100, HeroManager.share.AchNum);
         Play.Click("list/3");
@@ -133,9 +128,9 @@ public class MainViewTests
         HeroManager.share.saveEquipment(HeroManager.share.makeEquipment(4, "宝物", "丹药"));
         HeroData hero = HeroManager.share.getHeroData("刘备");
         Play.Click("start");
-        Assert.True(Top(Play.Click("list/0/drag"), "NewGuyStart4Window"));
+        Assert.True(Play.Top(Play.Click("list/0/drag"), "NewGuyStart4Window"));
         Play.Click("confirm");
-        Assert.True(Top(Play.Click("list/0"), "DragWindow"));
+        Assert.True(Play.Top(Play.Click("list/0"), "DragWindow"));
         Play.Click("use");
         HeroData after = HeroManager.share.getHeroData("刘备");
         Assert.Equal(hero.FRC + hero.ITG + hero.LOY + hero.MLT + 1, after.FRC + after.ITG + after.LOY + after.MLT);
@@ -165,9 +160,9 @@ public class MainViewTests
     {
         Main();
         string screen = Play.Click("age_tips");
-        Assert.True(Top(screen, "GameTipWindow"), screen);
+        Assert.True(Play.Top(screen, "GameTipWindow"), screen);
         Assert.Contains("适龄提示", screen);
-        Assert.True(Top(Play.Click("confirm"), "Main"));
+        Assert.True(Play.Top(Play.Click("confirm"), "Main"));
     }
 
     [Fact]
@@ -176,7 +171,7 @@ public class MainViewTests
         Main();
         Play.Click("share_item");
         Play.Click("confirm");
-        Assert.True(Top(GameHost.Screen(), "GiftWindow"));
+        Assert.True(Play.Top(GameHost.Screen(), "GiftWindow"));
         Play.Click("input_text = TAOYUAN");
         Assert.Contains("你获得了100功勋", Play.Click("confirm"));
         Play.Click("back");

@@ -20,6 +20,16 @@ public static class Play
         return GameHost.Screen();
     }
 
+    public static bool Top(string screen, string component)
+    {
+        return screen.StartsWith("== " + component + " ==");
+    }
+
+    public static int Bag()
+    {
+        return HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count;
+    }
+
     public static string Click(string path)
     {
         Assert.Equal("", GameHost.Input(path));
