@@ -141,11 +141,11 @@ public class LifeTests
         int before = HeroManager.share.AchNum;
         screen = Play.Click("confirm");
         Assert.True(Play.Top(screen, "RemakeReward"), screen);
-        int bag = Play.Bag();
+        int bag = Play.Bag().Count;
         screen = Play.Until(s => Play.Top(s, "LifeSummary"), s => Play.Top(s, "RemakeReward") ? "item_1" : Play.Next(s));
         Assert.Contains("name/text: " + LifeManager.share.heroData.name, screen);
         Assert.Contains("age/text: " + LifeManager.share.AGE + "岁", screen);
-        Assert.Equal(bag + 1, Play.Bag());
+        Assert.Equal(bag + 1, Play.Bag().Count);
         screen = Play.Click("start");
         Assert.True(Play.Top(screen, "Main"), screen);
         Assert.Equal(before + ach, HeroManager.share.AchNum);
@@ -157,10 +157,10 @@ public class LifeTests
         Play.Life();
         Play.Until(s => Play.Top(s, "DoubleAchWindow"));
         int ach = LifeManager.share.achNum;
-        int bag = Play.Bag();
+        int bag = Play.Bag().Count;
         Play.Click("confirm");
         Play.Click("allItem");
-        Assert.Equal(bag + 3, Play.Bag());
+        Assert.Equal(bag + 3, Play.Bag().Count);
         Play.Until(s => Play.Top(s, "LifeSummary"));
         Assert.True(Play.Top(Play.Click("double"), "Main"));
         Assert.Equal(ach * 4, HeroManager.share.AchNum);

@@ -5,12 +5,6 @@ using Xunit;
 
 public class MainViewTests
 {
-    private static string Main()
-    {
-        Play.Start();
-        return Play.Click("confirm");
-    }
-
     [Fact]
     public void TimeAwayGivesItsOfflineRewardAndAFutureQuitTimeNone()
     {
@@ -35,7 +29,7 @@ public class MainViewTests
     [Fact]
     public void ItemsBreakDownForMeritByLevel()
     {
-        Main();
+        Play.MainView();
         HeroManager.share.saveEquipment(HeroManager.share.makeEquipment(2, "武器"));
         Play.Click("bag");
         string screen = Play.Click("weapon");
@@ -50,7 +44,7 @@ public class MainViewTests
     [Fact]
     public void TheShopSellsForMeritAndRefusesWhenShort()
     {
-        Main();
+        Play.MainView();
         Play.Click("shop");
         Assert.Contains("功勋不足", Play.Click("ten"));
         Play.Click("back");
@@ -66,13 +60,13 @@ public class MainViewTests
         Play.Click("back");
         Play.Click("ten");
         Assert.Equal(100, HeroManager.share.AchNum);
-        Assert.Equal(12, Play.Bag());
+        Assert.Equal(12, Play.Bag().Count);
     }
 
     [Fact]
     public void LockedHeroesUnlockForMeritOrAnAdAndCanBeChosen()
     {
-        Main();
+        Play.MainView();
         Play.Click("chengjiu");
         Play.Click("confirm");
         HeroManager.share.AchNum = 600;
@@ -91,7 +85,7 @@ public class MainViewTests
     [Fact]
     public void TalentsUnlockInOrderAndShapeTheNextLife()
     {
-        Main();
+        Play.MainView();
         HeroManager.share.AchNum = 500;
         Play.Click("chengjiu");
         Play.Click("confirm");
@@ -124,7 +118,7 @@ public class MainViewTests
     [Fact]
     public void APillRaisesAStatOfItsHero()
     {
-        Main();
+        Play.MainView();
         HeroManager.share.saveEquipment(HeroManager.share.makeEquipment(4, "宝物", "丹药"));
         HeroData hero = HeroManager.share.getHeroData("刘备");
         Play.Click("start");
@@ -140,7 +134,7 @@ public class MainViewTests
     [Fact]
     public void SettingsSwitchMusicAndSoundAndPersist()
     {
-        Main();
+        Play.MainView();
         Assert.True(SoundManager.share.music1.isPlaying);
         Play.Click("setting");
         Play.Click("music_btn");
@@ -158,7 +152,7 @@ public class MainViewTests
     [Fact]
     public void AgeTipShows()
     {
-        Main();
+        Play.MainView();
         string screen = Play.Click("age_tips");
         Assert.True(Play.Top(screen, "GameTipWindow"), screen);
         Assert.Contains("适龄提示", screen);
@@ -168,7 +162,7 @@ public class MainViewTests
     [Fact]
     public void AGiftCodeGivesItsMeritOnce()
     {
-        Main();
+        Play.MainView();
         Play.Click("share_item");
         Play.Click("confirm");
         Assert.True(Play.Top(GameHost.Screen(), "GiftWindow"));
@@ -182,7 +176,7 @@ public class MainViewTests
     [Fact]
     public void ShareOpensTheGroupPage()
     {
-        Main();
+        Play.MainView();
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);

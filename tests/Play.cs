@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using Xunit;
 
@@ -20,14 +22,21 @@ public static class Play
         return GameHost.Screen();
     }
 
+    public static string MainView()
+    {
+        Start();
+        return Click("confirm");
+    }
+
     public static bool Top(string screen, string component)
     {
         return screen.StartsWith("== " + component + " ==");
     }
 
-    public static int Bag()
+    public static List<Equipment> Bag()
     {
-        return HeroManager.share.getEquipments("武器").Count + HeroManager.share.getEquipments("坐骑").Count + HeroManager.share.getEquipments("宝物").Count;
+        HeroManager share = HeroManager.share;
+        return share.getEquipments("武器").Concat(share.getEquipments("坐骑")).Concat(share.getEquipments("宝物")).ToList();
     }
 
     public static string Click(string path)
