@@ -113,6 +113,19 @@ public class MainViewTests
         Play.Click("confirm");
         Assert.Contains(LifeManager.share.talents, x => x.name == first.name);
         Assert.True(LifeManager.share.Money >= first.money);
+
+        foreach (Talent talent in HeroManager.share.getHeroTalents("刘备").FindAll(x => x.num != "1" && x.num != "2"))
+        {
+            HeroManager.share.unlockTalents("刘备", talent.name);
+        }
+        GameHost.Launch();
+        Play.Click("start");
+        Assert.Contains("leftStatus: 剩余属性点：20", Play.Click("list/0/confirm"));
+        string screen = Play.Click("list/0/all");
+        Assert.Contains("list/0/text: 23", screen);
+        Assert.Contains("leftStatus: 剩余属性点：0", screen);
+        Play.Click("confirm");
+        Assert.Equal(25, LifeManager.share.FRC);
     }
 
     [Fact]

@@ -44,7 +44,6 @@ public class ChoseStatusWindow : Window
 
         contentPane = UIPackage.CreateObject("Main", "ChoseStatus").asCom;
         this.modal = true;
-        leftNum = statusNum;
         contentPane.Center();
         contentPane.SetXY(0, 40);
         contentPane.SetSize(GRoot.inst.width, GRoot.inst.height - 40);
@@ -64,6 +63,7 @@ public class ChoseStatusWindow : Window
         baseMltNum = LifeManager.share.heroData.MLT;
 
         dealWithTalent();
+        leftNum = statusNum;
 
         GList list = contentPane.GetChild("list").asList;
         numTextField = new List<GTextField>();
