@@ -111,7 +111,7 @@ public static class GameHost
             string childPath = path + (component is GList ? i.ToString() : child.name);
             if (child is GButton || !child.onClick.isEmpty)
             {
-                screen.Append(childPath + " [button]\n");
+                screen.Append(childPath + " [button]" + (child is GTextField && !string.IsNullOrEmpty(child.text) ? ": " + child.text : "") + "\n");
             }
             else if (child is GTextInput)
             {

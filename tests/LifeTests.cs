@@ -50,6 +50,7 @@ public class LifeTests
         Assert.Contains("heroName: " + hero.name, screen);
         Assert.Contains("list/1/num: " + (hero.ITG + 25 + weapon.ITG), screen);
         Assert.Contains("list/0/num: " + (hero.FRC + weapon.FRC), screen);
+        Assert.Contains("list/2/name [button]: 声望", screen);
     }
 
     [Fact]
