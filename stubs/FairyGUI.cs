@@ -169,7 +169,6 @@ namespace FairyGUI
     public class GRichTextField : GTextField { }
     public class GTextInput : GTextField { }
     public class GImage : GObject { }
-    public class GGraph : GObject { }
 
     public class GLoader : GObject
     {
@@ -376,7 +375,6 @@ namespace FairyGUI
                     "loader" => new GLoader(),
                     "image" => new GImage(),
                     "movieclip" => new GMovieClip(),
-                    "graph" => new GGraph(),
                     "com" => new GComponent(),
                     "button" => new GButton(),
                     "list" => new GList(),

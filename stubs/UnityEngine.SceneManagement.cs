@@ -15,7 +15,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -37,7 +36,7 @@ namespace UnityEngine.SceneManagement
             (string name, Action build) = registered[sceneBuildIndex];
             if (mode == LoadSceneMode.Single)
                 foreach (Scene s in loaded.ToArray()) Unload(s);
-            var scene = new Scene { handle = ++handles, name = name, buildIndex = sceneBuildIndex };
+            var scene = new Scene { handle = ++handles, name = name };
             loaded.Add(scene);
             if (active.handle == 0) active = scene;
             Scene? outer = building;

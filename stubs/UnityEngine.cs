@@ -19,12 +19,6 @@ namespace UnityEngine
         public static Color white => new Color(1f, 1f, 1f, 1f);
     }
 
-    public struct Vector2
-    {
-        public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
-    }
-
     public struct Vector2Int
     {
         public int x, y;
@@ -197,7 +191,6 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random random = new System.Random();
-        public static void InitState(int seed) => random = new System.Random(seed);
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
     }
