@@ -50,6 +50,15 @@ public class LifeRuleTests
     }
 
     [Theory]
+    [InlineData("TLT?桃园结义,仁德", true)]
+    [InlineData("TLT?桃园结义", false)]
+    public void UnconditionsBlockOnlyOnTalentsTheHeroHas(string uncondition, bool blocks)
+    {
+        Hero();
+        Assert.Equal(blocks, new EventData { uncondition = uncondition }.checkUncondition());
+    }
+
+    [Theory]
     [InlineData("0", "0")]
     [InlineData("choice?握笔-104;抓剑-105", "choice?握笔-104;抓剑-105")]
     [InlineData("FRC>9?1010;OTR?1011", "1010")]
@@ -106,6 +115,7 @@ public class LifeRuleTests
         life.AGE = 12;
         Assert.True(Task.Run(() => GameHost.Input("info_list")).Wait(10000));
         Assert.Equal(13, life.AGE);
+        Assert.DoesNotContain(life.eventDatas, x => x.num == "1006");
     }
 
     [Fact]
@@ -270,5 +280,17 @@ public class LifeRuleTests
         Assert.Single(life.battleSkillList);
         Assert.Equal(724, life.Money);
         Assert.Equal(new[] { frc + skill.frc2, itg + skill.itg2, loy + skill.loy2, combat + skill.combat2 }, new[] { life.FRC, life.ITG, life.LOY, life.Combat });
+
+        FairyGUI.GObject offered = window.contentPane.GetChild("list").asList.GetChildAt(0);
+        new SkillLearnWindow().Show();
+        Play.Click("ad_btn");
+        Assert.Same(offered, window.contentPane.GetChild("list").asList.GetChildAt(0));
+
+        life.battleSkillList = BattleManager.share.battleHeroSkillList.FindAll(x => x.type == "计谋" && x.level == 4).Take(2).Select(x => x.Clone() as BattleHeroSkill).ToList();
+        life.battleSkillList.ForEach(x => x.learnLevel = 5);
+        Task<List<BattleHeroSkill>> draw = Task.Run(() => HeroManager.share.getLearnSkill(true));
+        Assert.True(draw.Wait(10000));
+        Assert.Equal(3, draw.Result.Select(x => x.name).Distinct().Count());
+        Assert.DoesNotContain(draw.Result, x => life.battleSkillList.Exists(y => y.name == x.name));
     }
 }

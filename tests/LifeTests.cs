@@ -70,7 +70,9 @@ public class LifeTests
     public void SkillsAreLearnedForMoneyForgottenOrSkipped()
     {
         Play.Life();
+        LifeManager.share.talents.Add(HeroManager.share.getHeroTalents("刘备").Find(x => x.name == "卧龙"));
         string screen = Play.Until(s => Play.Top(s, "SkillLearnWindow"));
+        Assert.Equal(6, LifeManager.share.AGE);
         Assert.Contains("list/2/", screen);
         LifeManager.share.Money = 1000;
         Play.Click("refresh");
@@ -123,6 +125,7 @@ public class LifeTests
         foreach (BattleHero enemy in BattleManager.share.fightBattleEnemy)
         {
             Assert.Contains(enemy.name, screen);
+            Assert.DoesNotContain(enemy, BattleManager.share.battleHeroList);
         }
         List<string> outcomes = new List<string> { BattleManager.share.战斗胜利的事件字符, BattleManager.share.战斗失败的事件字符 };
         Play.Click("confirm");

@@ -209,4 +209,44 @@ public class MainViewRuleTests
         sound.PlayPage();
         Assert.True(sound.pageEffect.isPlaying);
     }
+
+    [Fact]
+    public void AClosedWindowNoLongerAnswersTheEventsItListenedTo()
+    {
+        Play.MainView();
+        Equipment weapon = HeroManager.share.makeEquipment(1, "武器");
+        HeroManager.share.saveEquipment(weapon);
+        Play.Click("chengjiu");
+        Play.Click("confirm");
+        FairyGUI.GComponent heroSelect = GameHost.Top();
+        string itg = heroSelect.GetChild("itg").text;
+        Play.Click("talent_btn");
+        FairyGUI.GComponent talents = GameHost.Top();
+        Play.Click("modal");
+        Play.Click("closeButton");
+        HeroManager.share.AchNum = 500;
+        GameHost.Settle();
+        Assert.Equal("0", talents.GetChild("ach_num").text);
+        Assert.Equal("0", heroSelect.GetChild("ach_num").text);
+
+        Play.Click("start");
+        FairyGUI.GComponent heroes = GameHost.Top();
+        FairyGUI.GObject first = heroes.GetChild("list").asList.GetChildAt(0);
+        Play.Click("list/0/confirm");
+        FairyGUI.GComponent status = GameHost.Top();
+        Play.Click("goBack");
+        Play.Click("goBack");
+        HeroManager.share.saveEquipment(HeroManager.share.equipmentData.Find(x => x.name == "青鸾丹"));
+        HeroManager.share.服用丹药(HeroManager.share.equipmentData.Find(x => x.name == "青鸾丹"), HeroManager.share.getHeroData("刘备"));
+        GameHost.Settle();
+        Assert.Same(first, heroes.GetChild("list").asList.GetChildAt(0));
+        Assert.Equal(itg, heroSelect.GetChild("itg").text);
+
+        Play.Click("start");
+        Play.Click("list/0/confirm");
+        Play.Click("weapon_list/1");
+        Play.Click("list/0");
+        Assert.Contains("weapon_list/1/name: " + weapon.name, Play.Click("use"));
+        Assert.NotEqual(weapon.name, status.GetChild("weapon_list").asCom.GetChildAt(1).asCom.GetChild("name").text);
+    }
 }

@@ -503,7 +503,7 @@ public class LifeManager : MonoBehaviour
         while (ageHeroEvent.Count > 0)
         {
             var eventData2 = checkEvent(ageHeroEvent).Clone() as EventData;
-            if (eventDatas.Find(x => x.desc == eventData2.desc) != null)
+            if (ageHeroEvent.Count == 0 || eventDatas.Find(x => x.desc == eventData2.desc) != null)
             {
                 ageHeroEvent.RemoveAll(x => x.desc == eventData2.desc);
             }
@@ -730,11 +730,11 @@ public class LifeManager : MonoBehaviour
     private void 检查能否学习技能()
     {
         学习技能的计数++;
-        if (LifeManager.share.talents.Find(x => x.name == "天妒") != null)
+        if (学习技能的计数 == 1 && LifeManager.share.talents.Find(x => x.name == "天妒") != null)
         {
             学习技能的基数 = 8;
         }
-        else if (LifeManager.share.talents.Find(x => x.name == "卧龙") != null)
+        else if (学习技能的计数 == 1 && LifeManager.share.talents.Find(x => x.name == "卧龙") != null)
         {
             学习技能的基数 = 6;
         }

@@ -748,7 +748,7 @@ public class HeroManager : MonoBehaviour
     {
         List<BattleHeroSkill> skills = new List<BattleHeroSkill>();
         List<BattleHeroSkill> battleHeroSkills =
-            BattleManager.share.battleHeroSkillList.FindAll(x => x.type == "计谋");
+            BattleManager.share.battleHeroSkillList.FindAll(x => x.type == "计谋" && LifeManager.share.battleSkillList.Find(y => y.name == x.name && y.learnLevel == 5) == null);
         List<BattleHeroSkill> level1skills = battleHeroSkills.FindAll(x => x.level == 1);
         List<BattleHeroSkill> level2skills = battleHeroSkills.FindAll(x => x.level == 2);
         List<BattleHeroSkill> level3skills = battleHeroSkills.FindAll(x => x.level == 3);
@@ -782,7 +782,7 @@ public class HeroManager : MonoBehaviour
         }
         do
         {
-            if (DoSomeThRate.share().isHit(level2Rate))
+            if (DoSomeThRate.share().isHit(level2Rate) && level2skills.Exists(x => skills.Find(y => y.name == x.name) == null))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
@@ -813,7 +813,7 @@ public class HeroManager : MonoBehaviour
                 }
                 skills.Add(处理升级的技能数据(battleHeroSkill));
             }
-            else if (DoSomeThRate.share().isHit(level3Rate))
+            else if (DoSomeThRate.share().isHit(level3Rate) && level3skills.Exists(x => skills.Find(y => y.name == x.name) == null))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
@@ -844,7 +844,7 @@ public class HeroManager : MonoBehaviour
                 }
                 skills.Add(处理升级的技能数据(battleHeroSkill));
             }
-            else if (DoSomeThRate.share().isHit(level4Rate))
+            else if (DoSomeThRate.share().isHit(level4Rate) && level4skills.Exists(x => skills.Find(y => y.name == x.name) == null))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
@@ -876,7 +876,7 @@ public class HeroManager : MonoBehaviour
                 }
                 skills.Add(处理升级的技能数据(battleHeroSkill));
             }
-            else
+            else if (level1skills.Exists(x => skills.Find(y => y.name == x.name) == null))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)

@@ -183,4 +183,10 @@ public class SkillLearnWindow : Window
         }
 
     }
+
+    protected override void OnHide()
+    {
+        base.OnHide();
+        GameEntry.GetComponent<EventComponent>().Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
+    }
 }

@@ -30,6 +30,12 @@ public class TalentWindow : Window
         contentPane.GetChild("ach_num").asTextField.text = HeroManager.share.AchNum.ToString();
     }
 
+    protected override void OnHide()
+    {
+        base.OnHide();
+        GameEntry.GetComponent<EventComponent>().Unsubscribe(AchChangeEvent.EventId, achChange);
+    }
+
     public void loadTalentBtn(string heroName)
     {
         this.heroName = heroName;

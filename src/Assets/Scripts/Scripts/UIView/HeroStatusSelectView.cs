@@ -43,6 +43,12 @@ public class HeroStatusSelectView : Window
       Hide();
     }
 
+    protected override void OnHide()
+    {
+      base.OnHide();
+      eventComponent.Unsubscribe(LifeEndEventArgs.EventId, this.lifeEnd);
+    }
+
 
     private void refreshList() {
       List<HeroData> list = HeroManager.share.getHeroDatas();

@@ -375,7 +375,7 @@ public class EventData:System.ICloneable
                         continue;
                     }
                 }
-                else if (conditionStr.Contains("TEL"))
+                else if (conditionStr.Contains("TLT"))
                 {
                     string[] conditionInfo = conditionStr.Split('?')[1].Split(',');
                     foreach (string str in conditionInfo)

@@ -51,6 +51,13 @@ public class ChoseHeroWindow : Window
         Hide();
     }
 
+    protected override void OnHide()
+    {
+        base.OnHide();
+        eventComponent.Unsubscribe(LifeEndEventArgs.EventId, lifeEnd);
+        eventComponent.Unsubscribe(服用丹药事件.EventId, 属性改变);
+    }
+
     void refreshList()
     {
         List<HeroData> heroDatasOptional = HeroManager.share.getHeroDatas();

@@ -358,11 +358,13 @@ public class ChoseStatusWindow : Window
     {
         base.OnHide();
         GameEntry.GetComponent<EventComponent>().Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
+        GameEntry.GetComponent<EventComponent>().Unsubscribe(EquipmentEventArgs.EventId, refreshEquipment);
     }
     public override void Dispose()
     {
         base.Dispose();
         GameEntry.GetComponent<EventComponent>().Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
+        GameEntry.GetComponent<EventComponent>().Unsubscribe(EquipmentEventArgs.EventId, refreshEquipment);
     }
 
     void 属性点击提示检查()

@@ -95,6 +95,14 @@ public class HeroSelectView : Window
         heroes = HeroManager.share.getHeroDatas();
     }
 
+    protected override void OnHide()
+    {
+        base.OnHide();
+        EventComponent eventComponent = GameEntry.GetComponent<EventComponent>();
+        eventComponent.Unsubscribe(AchChangeEvent.EventId, achChange);
+        eventComponent.Unsubscribe(服用丹药事件.EventId, 属性改变);
+    }
+
     int coculateAchCost(int num)
     {
         var i = System.Math.Pow((double)statusCostRate, (double)(num + 1)) * 20;

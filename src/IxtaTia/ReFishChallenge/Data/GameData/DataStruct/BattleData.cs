@@ -157,7 +157,7 @@ public class BattleMap
 
     public BattleHero 生成战争敌人()
     {
-        var data = BattleManager.share.battleHeroList.Find(x=>x.name == name);
+        var data = BattleManager.share.battleHeroList.Find(x=>x.name == name).Clone() as BattleHero;
         data.frc = UnityEngine.Random.Range(standard - 5, standard + 5);
         data.itg = UnityEngine.Random.Range(standard - 5, standard + 5);
         data.combat = UnityEngine.Random.Range(standard - 5, standard + 5);
