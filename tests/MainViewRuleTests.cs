@@ -236,8 +236,9 @@ public class MainViewRuleTests
         FairyGUI.GComponent status = GameHost.Top();
         Play.Click("goBack");
         Play.Click("goBack");
-        HeroManager.share.saveEquipment(HeroManager.share.equipmentData.Find(x => x.name == "青鸾丹"));
-        HeroManager.share.服用丹药(HeroManager.share.equipmentData.Find(x => x.name == "青鸾丹"), HeroManager.share.getHeroData("刘备"));
+        Equipment pill = HeroManager.share.equipmentData.Find(x => x.name == "青鸾丹");
+        HeroManager.share.saveEquipment(pill);
+        HeroManager.share.服用丹药(pill, HeroManager.share.getHeroData("刘备"));
         GameHost.Settle();
         Assert.Same(first, heroes.GetChild("list").asList.GetChildAt(0));
         Assert.Equal(itg, heroSelect.GetChild("itg").text);

@@ -748,7 +748,7 @@ public class HeroManager : MonoBehaviour
     {
         List<BattleHeroSkill> skills = new List<BattleHeroSkill>();
         List<BattleHeroSkill> battleHeroSkills =
-            BattleManager.share.battleHeroSkillList.FindAll(x => x.type == "计谋" && LifeManager.share.battleSkillList.Find(y => y.name == x.name && y.learnLevel == 5) == null);
+            BattleManager.share.battleHeroSkillList.FindAll(x => x.type == "计谋");
         List<BattleHeroSkill> level1skills = battleHeroSkills.FindAll(x => x.level == 1);
         List<BattleHeroSkill> level2skills = battleHeroSkills.FindAll(x => x.level == 2);
         List<BattleHeroSkill> level3skills = battleHeroSkills.FindAll(x => x.level == 3);
@@ -780,9 +780,13 @@ public class HeroManager : MonoBehaviour
             level3Rate = -1;
             level4Rate = 100;
         }
+        bool 还有可抽的技能(List<BattleHeroSkill> levelSkills)
+        {
+            return levelSkills.Exists(x => skills.Find(y => y.name == x.name) == null && LifeManager.share.battleSkillList.Find(y => y.name == x.name && y.learnLevel == 5) == null);
+        }
         do
         {
-            if (DoSomeThRate.share().isHit(level2Rate) && level2skills.Exists(x => skills.Find(y => y.name == x.name) == null))
+            if (DoSomeThRate.share().isHit(level2Rate) && 还有可抽的技能(level2skills))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
@@ -813,7 +817,7 @@ public class HeroManager : MonoBehaviour
                 }
                 skills.Add(处理升级的技能数据(battleHeroSkill));
             }
-            else if (DoSomeThRate.share().isHit(level3Rate) && level3skills.Exists(x => skills.Find(y => y.name == x.name) == null))
+            else if (DoSomeThRate.share().isHit(level3Rate) && 还有可抽的技能(level3skills))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
@@ -844,7 +848,7 @@ public class HeroManager : MonoBehaviour
                 }
                 skills.Add(处理升级的技能数据(battleHeroSkill));
             }
-            else if (DoSomeThRate.share().isHit(level4Rate) && level4skills.Exists(x => skills.Find(y => y.name == x.name) == null))
+            else if (DoSomeThRate.share().isHit(level4Rate) && 还有可抽的技能(level4skills))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
@@ -876,7 +880,7 @@ public class HeroManager : MonoBehaviour
                 }
                 skills.Add(处理升级的技能数据(battleHeroSkill));
             }
-            else if (level1skills.Exists(x => skills.Find(y => y.name == x.name) == null))
+            else if (还有可抽的技能(level1skills))
             {
                 BattleHeroSkill battleHeroSkill;
                 while (true)
