@@ -46,7 +46,6 @@ public static class GameHost
         new GameObject("AudioSourceManager").AddComponent<AudioSourceManager>();
         new GameObject("AdManager").AddComponent<AdManager>();
         new GameObject("OfflineTimeManager").AddComponent<OfflineTimeManager>();
-        new GameObject("Main Camera").AddComponent<Camera>();
         new GameObject("GameStart").AddComponent<GameStart>();
     }
 

@@ -25,12 +25,6 @@ namespace UnityEngine
         public Vector2Int(int x, int y) { this.x = x; this.y = y; }
     }
 
-    public struct Vector3
-    {
-        public float x, y, z;
-        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    }
-
     public struct Rect
     {
         public float x, y, width, height;
@@ -81,13 +75,11 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal Scene scene = SceneManager.Target;
         internal bool dontDestroy;
-        public Transform transform { get; }
 
         public GameObject(string name)
         {
             this.name = name;
             Engine.objects.Add(this);
-            transform = AddComponent<Transform>();
         }
 
         public T AddComponent<T>() where T : Component
@@ -106,11 +98,6 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-    }
-
-    public class Transform : Component
-    {
-        public Vector3 position { get; set; }
     }
 
     public class Behaviour : Component
@@ -210,8 +197,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => FindObjectOfType<Camera>();
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
     }
 
     public class Shader : Object

@@ -81,9 +81,9 @@ public class GameStart : MonoBehaviour
 		初始化人物动画大小();
 		if (!ES3.Load<bool>("NewGuyStart1"))
 		{
-			NewGuyStart1Window a = new NewGuyStart1Window();
-			a.Show();
-			a.Center();
+			NewGuyStart1Window newGuyStart1Window = new NewGuyStart1Window();
+			newGuyStart1Window.Show();
+			newGuyStart1Window.Center();
 		}
 		RequireIDFA();
 	}
@@ -141,15 +141,13 @@ public class GameStart : MonoBehaviour
 		});
 		mainView.GetChild("setting").asButton.onClick.Add(delegate()
 		{
-			SettingWindow window = null;
-			window = new SettingWindow();
+			SettingWindow window = new SettingWindow();
 			window.Show();
 			window.Center();
 		});
 		mainView.GetChild("age_tips").asButton.onClick.Add(delegate()
 		{
-			AgeTipWindow window = null;
-			window = new AgeTipWindow();
+			AgeTipWindow window = new AgeTipWindow();
 			window.Show();
 			window.Center();
 		});
@@ -184,8 +182,6 @@ public class GameStart : MonoBehaviour
 		SoundManager.share.PlayMusic2();
 		simulateView = UIPackage.CreateObject("Main", "LifeSimulator").asCom;
 		GRoot.inst.AddChild(simulateView);
-		GLoader asLoader = simulateView.GetChild("ground").asLoader;
-		GameObject 人物 = PeopleManager.share.幼年;
 		simulateView.GetChild("army_type").asRichTextField.text =
 			LifeManager.share.heroData.Arms + "<img src='ui://Main/" + LifeManager.share.heroData.Arms + "' width='20' height='20'/>";
 		simulateView.Center();
@@ -228,20 +224,20 @@ public class GameStart : MonoBehaviour
 			LifeManager.share.showInfo("统帅增加征兵数");
 		});
 		GComponent moneycom = list.GetChildAt(4).asCom;
-		var moneta = moneycom.GetChild("name").asTextField;
-		moneta.text = "钱粮";
+		var money_name = moneycom.GetChild("name").asTextField;
+		money_name.text = "钱粮";
 		moneynumtf = moneycom.GetChild("num").asTextField;
 		moneynumtf.text = LifeManager.share.Money.ToString();
-		moneta.onClick.Add(() =>
+		money_name.onClick.Add(() =>
 		{
 			LifeManager.share.showInfo("用于学习经纶，以及征兵");
 		});
 		GComponent combatcom = list.GetChildAt(5).asCom;
-		var combatnma = combatcom.GetChild("name").asTextField;
-		combatnma.text = "战力";
+		var combat_name = combatcom.GetChild("name").asTextField;
+		combat_name.text = "战力";
 		combatnumtf = combatcom.GetChild("num").asTextField;
 		combatnumtf.text = LifeManager.share.Combat.ToString();
-		combatnma.onClick.Add(() =>
+		combat_name.onClick.Add(() =>
 		{
 			LifeManager.share.showInfo("军队的攻击力");
 		});
@@ -283,12 +279,11 @@ public class GameStart : MonoBehaviour
 		reloadStatus();
 		initUI();
 		skillList = simulateView.GetChild("GeneralSkills").asList;
-		Vector3 screenPos = Camera.main.WorldToScreenPoint(人物.transform.position);
 		if (!ES3.Load<bool>("NewGuyStart3"))
 		{
-			NewGuyStart3Window a = new NewGuyStart3Window();
-			a.Show();
-			a.Center();
+			NewGuyStart3Window newGuyStart3Window = new NewGuyStart3Window();
+			newGuyStart3Window.Show();
+			newGuyStart3Window.Center();
 		}
 	}
 
@@ -437,8 +432,8 @@ public class GameStart : MonoBehaviour
 	private void 刷新技能列表()
 	{
 		lifeList.RemoveChildrenToPool();
-		var dddd = LifeManager.share.battleSkillList;
-		foreach (BattleHeroSkill skill in dddd)
+		var skills = LifeManager.share.battleSkillList;
+		foreach (BattleHeroSkill skill in skills)
 		{
 			GButton asButton = UIPackage.CreateObject("Main", "life_skill").asButton;
 			GLoader asLoader = asButton.GetChild("item").asButton.GetChild("item_img").asLoader;
@@ -450,25 +445,25 @@ public class GameStart : MonoBehaviour
 				star_list.AddChild(star);
 			}
 			back.url = "ui://Main/itemBack_" + skill.level;
-			int num2 = 0;
+			int iconNum = 0;
 			if (int.Parse(skill.num) > 12)
 			{
-				num2 = int.Parse(skill.num) % 12;
+				iconNum = int.Parse(skill.num) % 12;
 			}
 			else
 			{
-				num2 = int.Parse(skill.num);
+				iconNum = int.Parse(skill.num);
 			}
 			if (skill.num == "45" || skill.num == "46")
 			{
-				num2 = int.Parse(skill.num);
+				iconNum = int.Parse(skill.num);
 			}
-			asLoader.url = "ui://Main/skill_" + num2;
+			asLoader.url = "ui://Main/skill_" + iconNum;
 			lifeList.AddChild(asButton);
 		}
-		if (8 - dddd.Count > 0)
+		if (8 - skills.Count > 0)
 		{
-			for (int i = 0; i < 8 - dddd.Count; i++)
+			for (int i = 0; i < 8 - skills.Count; i++)
 			{
 				GButton space = UIPackage.CreateObject("Main", "skill_space").asButton;
 				lifeList.AddChild(space);
@@ -580,33 +575,33 @@ public class GameStart : MonoBehaviour
 	private void passYear(object sender, GameEventArgs e)
 	{
 		LifeManager.share.有分支没有选择 = false;
-		PassYearEventArgs passYearEventArgs = (PassYearEventArgs)(object)e;
+		PassYearEventArgs passYearEventArgs = (PassYearEventArgs)e;
 		EventData eventData = passYearEventArgs.events;
 		eventData.更新属性();
 		GComponent comp = UIPackage.CreateObject("Main", "event").asCom;
-		GTextField num = comp.GetChild("age").asTextField;
-		num.text = (LifeManager.share.AGE - 1) + "岁 " + eventData.season + ":";
+		GTextField ageText = comp.GetChild("age").asTextField;
+		ageText.text = (LifeManager.share.AGE - 1) + "岁 " + eventData.season + ":";
 		if (eventData.英雄事件)
 		{
 			if (eventData.tips == "-1")
 			{
-				num.alpha = 0f;
+				ageText.alpha = 0f;
 			}
 			else
 			{
-				num.alpha = 1f;
+				ageText.alpha = 1f;
 			}
 		}
 		else if (eventData.tips == "1")
 		{
-			num.alpha = 0f;
+			ageText.alpha = 0f;
 		}
 		else
 		{
-			num.alpha = 1f;
+			ageText.alpha = 1f;
 		}
 		comp.GetChild("text").asRichTextField.text = StringColorPreprocess.colorPreprocess(eventData.desc);
-		GTextField asTextField = comp.GetChild("status").asTextField;
+		GTextField statusText = comp.GetChild("status").asTextField;
 		string text = "(";
 		if (eventData.FRCChange < 0)
 		{
@@ -730,56 +725,53 @@ public class GameStart : MonoBehaviour
 		}
 		if (text == "(")
 		{
-			asTextField.text = "";
+			statusText.text = "";
 			comp.height -= 45f;
 		}
 		else
 		{
-			asTextField.text = StringColorPreprocess.colorPreprocess(text + ")");
+			statusText.text = StringColorPreprocess.colorPreprocess(text + ")");
 		}
 		string branch = eventData.branch;
 		if (branch.Contains("choice"))
 		{
 			GList choseList = comp.GetChild("choseList").asList;
-			string text2 = eventData.branch.Split('?')[1];
-			char[] separator = new char[1] { ';' };
-			string[] array = text2.Split(separator);
-			int num2 = 0;
-			string[] array2 = array;
-			foreach (string choice in array2)
+			string[] choices = eventData.branch.Split('?')[1].Split(';');
+			int choiceNum = 0;
+			foreach (string choice in choices)
 			{
-				num2++;
+				choiceNum++;
 				GButton asButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
 				GTextField twoString = asButton.GetChild("num").asTextField;
-				if (num2 == 1)
+				if (choiceNum == 1)
 				{
 					twoString.text = "一";
 				}
-				else if (num2 == 2)
+				else if (choiceNum == 2)
 				{
 					twoString.text = "二";
 				}
-				else if (num2 == 3)
+				else if (choiceNum == 3)
 				{
 					twoString.text = "三";
 				}
-				else if (num2 == 4)
+				else if (choiceNum == 4)
 				{
 					twoString.text = "四";
 				}
-				else if (num2 == 5)
+				else if (choiceNum == 5)
 				{
 					twoString.text = "五";
 				}
-				else if (num2 == 6)
+				else if (choiceNum == 6)
 				{
 					twoString.text = "六";
 				}
-				GTextField text3 = asButton.GetChild("text").asTextField;
-				text3.text = choice.Split('-')[0];
+				GTextField choiceText = asButton.GetChild("text").asTextField;
+				choiceText.text = choice.Split('-')[0];
 				asButton.onClick.Add(delegate()
 				{
-					if (text3.text == "学习" && choice.Split('-')[1] == "1")
+					if (choiceText.text == "学习" && choice.Split('-')[1] == "1")
 					{
 						SkillLearnWindow skillLearnWindow = new SkillLearnWindow();
 						skillLearnWindow.Show();
@@ -789,7 +781,7 @@ public class GameStart : MonoBehaviour
 						choseList.RemoveChildrenToPool();
 						choseList.height = 38f;
 					}
-					else if (text3.text == "不学习" && choice.Split('-')[1] == "1")
+					else if (choiceText.text == "不学习" && choice.Split('-')[1] == "1")
 					{
 						choseList.alpha = 0f;
 						choseList.RemoveChildrenToPool();
@@ -810,7 +802,7 @@ public class GameStart : MonoBehaviour
 				choseList.AddChild(asButton);
 				LifeManager.share.有分支没有选择 = true;
 			}
-			choseList.height = array.Length * 94;
+			choseList.height = choices.Length * 94;
 			choseList.height += 45f;
 		}
 		infoList.AddChildAt(comp, 0);
