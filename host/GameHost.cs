@@ -37,7 +37,7 @@ public static class GameHost
         sound.music2 = sound.gameObject.AddComponent<AudioSource>();
         sound.pageEffect = sound.gameObject.AddComponent<AudioSource>();
         sound.getHeroEffect = sound.gameObject.AddComponent<AudioSource>();
-        sound.leaveUpEffect = sound.gameObject.AddComponent<AudioSource>();
+        sound.levelUpEffect = sound.gameObject.AddComponent<AudioSource>();
         PeopleManager people = new GameObject("PeopleManager").AddComponent<PeopleManager>();
         people.幼年 = Figure("幼年");
         people.青年 = Figure("青年");

@@ -253,7 +253,7 @@ public class LifeRuleTests
         int frc = life.FRC, itg = life.ITG, loy = life.LOY, combat = life.Combat;
         SkillLearnWindow window = new SkillLearnWindow();
         window.Show();
-        window.setKill(true);
+        window.setSkill(true);
         Play.Click("list/0");
         BattleHeroSkill skill = Assert.Single(life.battleSkillList);
         Assert.Equal(1, skill.learnLevel);
@@ -264,7 +264,7 @@ public class LifeRuleTests
         {
             window = new SkillLearnWindow();
             window.Show();
-            window.setKill(true);
+            window.setSkill(true);
             string screen = GameHost.Screen();
             string item = new[] { "list/0", "list/1", "list/2" }.FirstOrDefault(x => screen.Contains(x + "/header/name: " + skill.name + "\n"));
             if (item == null)

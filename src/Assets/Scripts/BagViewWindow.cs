@@ -84,7 +84,7 @@ public class BagViewWindow : Window
             list.scrollPane.ScrollTop();
         });
 
-        defultClick();
+        defaultClick();
 
         list = contentPane.GetChild("list").asList;
 
@@ -92,7 +92,7 @@ public class BagViewWindow : Window
         refreshList();
     }
 
-    void defultClick()
+    void defaultClick()
     {
         treatureBtn.GetChild("back").asLoader.url = "ui://Main/bag_select";
         treatureBtn.GetChild("name").asTextField.color = Color.white;

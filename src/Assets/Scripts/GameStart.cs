@@ -109,7 +109,7 @@ public class GameStart : MonoBehaviour
 	{
 		SoundManager.share.StopMusic2();
 		SoundManager.share.PlayPage();
-		SoundManager.share.PlaytMusic1();
+		SoundManager.share.PlayMusic1();
 		mainView = UIPackage.CreateObject("Main", "Main").asCom;
 		GRoot.inst.AddChild(mainView);
 		mainView.Center();
@@ -311,7 +311,7 @@ public class GameStart : MonoBehaviour
 		}
 		if (ES3.Load<bool>("isMusic"))
 		{
-			SoundManager.share.PlaytMusic1();
+			SoundManager.share.PlayMusic1();
 		}
 		if (!ES3.KeyExists("isSound"))
 		{
@@ -776,7 +776,7 @@ public class GameStart : MonoBehaviour
 						SkillLearnWindow skillLearnWindow = new SkillLearnWindow();
 						skillLearnWindow.Show();
 						skillLearnWindow.Center();
-						skillLearnWindow.setKill(advance: false);
+						skillLearnWindow.setSkill(advance: false);
 						choseList.alpha = 0f;
 						choseList.RemoveChildrenToPool();
 						choseList.height = 38f;
@@ -817,7 +817,7 @@ public class GameStart : MonoBehaviour
 		{
 			if (branch.Contains("battle"))
 			{
-				BattleManager.share.fightBattleEnemy = BattleManager.share.getBattleEnemey(branch);
+				BattleManager.share.fightBattleEnemy = BattleManager.share.getBattleEnemy(branch);
 				ShowWarInfoWindow showWarInfoWindow = new ShowWarInfoWindow();
 				showWarInfoWindow.Show();
 				showWarInfoWindow.Center();

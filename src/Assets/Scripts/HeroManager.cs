@@ -270,7 +270,7 @@ public class HeroManager : MonoBehaviour
         usedCodes.Add(reward);
         ES3.Save("UsedCodes",usedCodes);
     }
-    public bool juadgeHero(int num)
+    public bool judgeHero(int num)
     {
         List<HeroData> heroes = ES3.Load<List<HeroData>>("Heroes");
         bool hasHero = false;
@@ -408,7 +408,7 @@ public class HeroManager : MonoBehaviour
         return resultEquipment;
     }
 
-    public List<Equipment> GETTenEquipments()
+    public List<Equipment> getTenEquipments()
     {
         double legend = 1.5;
         int bans = 3;

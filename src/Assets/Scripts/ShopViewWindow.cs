@@ -81,7 +81,7 @@ public class ShopViewWindow : Window
                 return;
             }
             refreshAchNum();
-            List<Equipment> equipments = HeroManager.share.GETTenEquipments();
+            List<Equipment> equipments = HeroManager.share.getTenEquipments();
             string info = "你获得了：";
             foreach (Equipment equipment in equipments)
             {

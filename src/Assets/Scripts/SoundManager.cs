@@ -9,7 +9,7 @@ public class SoundManager : MonoBehaviour
     public AudioSource music2;
     public AudioSource pageEffect;
     public AudioSource getHeroEffect;
-    public AudioSource leaveUpEffect;
+    public AudioSource levelUpEffect;
     private AudioSource lastMusic;
 
     void Awake()
@@ -50,7 +50,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void PlaytMusic1()
+    public void PlayMusic1()
     {
         playMusic(music1);
     }
@@ -80,9 +80,9 @@ public class SoundManager : MonoBehaviour
         playEffect(getHeroEffect);
     }
 
-    public void PlayLeaveUpEffect()
+    public void PlayLevelUpEffect()
     {
-        playEffect(leaveUpEffect);
+        playEffect(levelUpEffect);
     }
 
     private void playMusic(AudioSource music)

@@ -178,7 +178,7 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     /// <param name="battleString"></param>
     /// <returns></returns>
-    public List<BattleHero> getBattleEnemey(string battleString)
+    public List<BattleHero> getBattleEnemy(string battleString)
     {
         string index = battleString.Split(':')[1];
         Debug.Log(index);

@@ -103,7 +103,7 @@ public class HeroSelectView : Window
         eventComponent.Unsubscribe(服用丹药事件.EventId, 属性改变);
     }
 
-    int coculateAchCost(int num)
+    int calculateAchCost(int num)
     {
         var i = System.Math.Pow((double)statusCostRate, (double)(num + 1)) * 20;
         return System.Convert.ToInt32(i);

@@ -51,10 +51,10 @@ public class SkillLearnWindow : Window
             }
             LifeManager.share.Money -= 10;
             contentPane.GetChild("list").asList.RemoveChildrenToPool();
-            setKill(false);
+            setSkill(false);
         });
     }
-    public void setKill(bool advance = false)
+    public void setSkill(bool advance = false)
     {
         var learnList = HeroManager.share.getLearnSkill(advance);
 
@@ -179,7 +179,7 @@ public class SkillLearnWindow : Window
         if(args.奖励名称 == 奖励名称.高级刷新)
         {
             contentPane.GetChild("list").asList.RemoveChildrenToPool();
-            setKill(true);
+            setSkill(true);
         }
 
     }

@@ -43,7 +43,7 @@ public class HeroStatusWindow : Window
 
       contentPane.GetChild("FRC").asButton.onClick.Add(() => {
             if (this.heroData.FRC < 10 && this.heroData.POT >= (this.heroData.FRC + 1) * 10) {
-              SoundManager.share.PlayLeaveUpEffect();
+              SoundManager.share.PlayLevelUpEffect();
               heroData.POT -= (this.heroData.FRC + 1) * 10;
 
               HeroManager.share.useHeroPoint((this.heroData.FRC + 1) * 10);
@@ -55,7 +55,7 @@ public class HeroStatusWindow : Window
       });
       contentPane.GetChild("ITG").asButton.onClick.Add(() => {
             if (this.heroData.ITG < 10 && this.heroData.POT >= (this.heroData.ITG + 1) * 10) {
-              SoundManager.share.PlayLeaveUpEffect();
+              SoundManager.share.PlayLevelUpEffect();
               heroData.POT -= (this.heroData.ITG + 1) * 10;
               HeroManager.share.useHeroPoint((this.heroData.ITG + 1) * 10);
               HeroManager.share.saveHeroITG(heroData.num, 1);
@@ -66,7 +66,7 @@ public class HeroStatusWindow : Window
       });
       contentPane.GetChild("LOY").asButton.onClick.Add(() => {
             if (this.heroData.LOY < 10 && this.heroData.POT >= (this.heroData.LOY + 1) * 10) {
-              SoundManager.share.PlayLeaveUpEffect();
+              SoundManager.share.PlayLevelUpEffect();
               heroData.POT -= (this.heroData.LOY + 1) * 10;
               HeroManager.share.useHeroPoint((this.heroData.LOY + 1) * 10);
               HeroManager.share.saveHeroLOY(heroData.num, 1);
@@ -77,7 +77,7 @@ public class HeroStatusWindow : Window
       });
       contentPane.GetChild("MLT").asButton.onClick.Add(() => {
             if (this.heroData.MLT < 10 && this.heroData.POT >= (this.heroData.MLT + 1) * 10) {
-              SoundManager.share.PlayLeaveUpEffect();
+              SoundManager.share.PlayLevelUpEffect();
               heroData.POT -= (this.heroData.MLT + 1) * 10;
               HeroManager.share.useHeroPoint((this.heroData.MLT + 1) * 10);
               HeroManager.share.saveHeroMLT(heroData.num, 1);

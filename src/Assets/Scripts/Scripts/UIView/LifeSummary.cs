@@ -28,7 +28,7 @@ public class LifeSummary : Window
     contentPane.SetXY(0, 40);
     contentPane.SetSize(GRoot.inst.width, GRoot.inst.height - 40);
     SoundManager.share.StopMusic2();
-    SoundManager.share.PlaytMusic1();
+    SoundManager.share.PlayMusic1();
     SoundManager.share.PlayPage();
 
     eventComponent = GameEntry.GetComponent<EventComponent>();
