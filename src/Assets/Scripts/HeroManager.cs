@@ -412,7 +412,7 @@ public class HeroManager : MonoBehaviour
     {
         double legend = 1.5;
         int bans = 3;
-        int epci = 10;
+        int epic = 10;
         int rare = 20;
         List<Equipment> equips = new List<Equipment>();
         for (int i = 0; i < 9; i++)
@@ -423,7 +423,7 @@ public class HeroManager : MonoBehaviour
                 saveEquipment(equi);
                 equips.Add(equi);
             }
-            else if (LifeManager.share.isBullsEye(epci))
+            else if (LifeManager.share.isBullsEye(epic))
             {
                 Equipment equi = makeEquipment(2);
                 saveEquipment(equi);

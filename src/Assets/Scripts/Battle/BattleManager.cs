@@ -243,24 +243,24 @@ public class BattleManager : MonoBehaviour
     public void 计算战斗(BattleHero battleHero)
     {
         //英雄属性
-        float rbmlFRC = LifeManager.share.FRC;//武运
-        float rbmlITG = LifeManager.share.ITG;//知谋
-        float rbmlSoldiers = LifeManager.share.Soldiers;//英雄兵力
-        float rbmlCombat = LifeManager.share.Combat;//英雄战斗力
-        string rbmlType = LifeManager.share.heroData.Arms;//英雄兵种
+        float heroFRC = LifeManager.share.FRC;//武运
+        float heroITG = LifeManager.share.ITG;//知谋
+        float heroSoldiers = LifeManager.share.Soldiers;//英雄兵力
+        float heroCombat = LifeManager.share.Combat;//英雄战斗力
+        string heroType = LifeManager.share.heroData.Arms;//英雄兵种
         int startSoldiers = LifeManager.share.Soldiers;
 
 
         //敌将属性
-        float drjFRC = battleHero.frc;//武运
-        float drjITG = battleHero.itg;//知谋
-        float drjSoldiers = battleHero.solider;//英雄兵力
-        float drjCombat = battleHero.combat;//英雄战斗力
-        string drjType = battleHero.type;//英雄兵种
+        float enemyFRC = battleHero.frc;//武运
+        float enemyITG = battleHero.itg;//知谋
+        float enemySoldiers = battleHero.solider;//英雄兵力
+        float enemyCombat = battleHero.combat;//英雄战斗力
+        string enemyType = battleHero.type;//英雄兵种
 
-        bool isStatr = true;
-        float actCombat = rbmlCombat;
-        float probability = rbmlFRC / 10;//概率
+        bool heroAttacks = true;
+        float actCombat = heroCombat;
+        float probability = heroFRC / 10;//概率
 
         #region 判断暴击
         if (HeroManager.share.isHaveSkillsSkill("强兵"))
@@ -298,7 +298,7 @@ public class BattleManager : MonoBehaviour
         probability += LifeManager.share.装备的暴击概率;
         #endregion
         #region 判断闪避
-        float evade = rbmlITG / 10;
+        float evade = heroITG / 10;
         if (HeroManager.share.isHaveSkillsSkill("长蛇阵"))
         {
             evade += 5;
@@ -315,7 +315,7 @@ public class BattleManager : MonoBehaviour
         {
             evade += 20;
         }
-        if (rbmlType == "弩")
+        if (heroType == "弩")
         {
             evade += 5;
         }
@@ -336,12 +336,12 @@ public class BattleManager : MonoBehaviour
 
         #region 计算已方攻打伤害(战斗值+基础概率+克制关系额外概率+特技额外概率)
         actCombat = actCombat * (100 + probability) / 100 * (100 + evade * 2) / 100;
-        if (判断是否是克制关系(rbmlType,drjType))
+        if (判断是否是克制关系(heroType,enemyType))
         {
             actCombat += actCombat * 0.1f;
         }
         #region 特技染色
-        if (rbmlType == "枪")
+        if (heroType == "枪")
         {
             if (HeroManager.share.isHaveSkillsSkill("熟练枪兵"))
             {
@@ -360,7 +360,7 @@ public class BattleManager : MonoBehaviour
                 actCombat += actCombat * 0.45f;
             }
         }
-        else if (rbmlType == "骑")
+        else if (heroType == "骑")
         {
             if (HeroManager.share.isHaveSkillsSkill("熟练骑兵"))
             {
@@ -379,7 +379,7 @@ public class BattleManager : MonoBehaviour
                 actCombat += actCombat * 0.45f;
             }
         }
-        else if (rbmlType == "戟")
+        else if (heroType == "戟")
         {
             if (HeroManager.share.isHaveSkillsSkill("熟练戟兵"))
             {
@@ -398,7 +398,7 @@ public class BattleManager : MonoBehaviour
                 actCombat += actCombat * 0.45f;
             }
         }
-        else if (rbmlType == "弩")
+        else if (heroType == "弩")
         {
             if (HeroManager.share.isHaveSkillsSkill("熟练枪兵"))
             {
@@ -420,33 +420,33 @@ public class BattleManager : MonoBehaviour
         #endregion
         #endregion
         #region 计算敌方的伤害
-        float drjCombat2 = drjCombat;
-        if (判断是否是克制关系(drjType, rbmlType))
+        float enemyCombat2 = enemyCombat;
+        if (判断是否是克制关系(enemyType, heroType))
         {
-            drjCombat2 += drjCombat2 * 0.1f;
+            enemyCombat2 += enemyCombat2 * 0.1f;
         }
         #endregion
 
-        while (rbmlSoldiers > 0 && drjSoldiers > 0)
+        while (heroSoldiers > 0 && enemySoldiers > 0)
         {
             //判断攻守
-            if (isStatr)
+            if (heroAttacks)
             {
                 //主角攻打
-                drjSoldiers -= actCombat;
-                rbmlSoldiers -= drjCombat / 3;
+                enemySoldiers -= actCombat;
+                heroSoldiers -= enemyCombat / 3;
             }
             else {
-                rbmlSoldiers -= drjCombat2;
-                drjSoldiers -= rbmlCombat / 3;
+                heroSoldiers -= enemyCombat2;
+                enemySoldiers -= heroCombat / 3;
             }
-            isStatr = !isStatr;
+            heroAttacks = !heroAttacks;
         }
         Debug.Log("英雄兵力");
-        Debug.Log(rbmlSoldiers);
-        if (rbmlSoldiers > 0)
+        Debug.Log(heroSoldiers);
+        if (heroSoldiers > 0)
         {
-            LifeManager.share.Soldiers = (int)rbmlSoldiers;
+            LifeManager.share.Soldiers = (int)heroSoldiers;
             int preyLevel = 1;
             if (battleHero.combat >= 40 && battleHero.combat <= 80)
             {
@@ -473,7 +473,7 @@ public class BattleManager : MonoBehaviour
             string winStr = "【胜利】你战胜了" + battleHero.name + "军";
             winStr += string.Format("\n{0}军损失兵力:{1}", battleHero.name, battleHero.solider);
             winStr += string.Format("\n{0}军剩余兵力:{1}", battleHero.name, 0);
-            winStr += string.Format("\n你军损失兵力:{0}", (int)(startSoldiers - rbmlSoldiers));
+            winStr += string.Format("\n你军损失兵力:{0}", (int)(startSoldiers - heroSoldiers));
             winStr += "\n你大败" + battleHero.name + "军，大获全胜\n你打扫战场寻得战利品：";
             if (bootyData.Danyao == 1)
             {
@@ -517,19 +517,19 @@ public class BattleManager : MonoBehaviour
         }
         else
         {
-            string faillStr = "【战败】你被" + battleHero.name + "军大败";
-            faillStr += string.Format("\n{0}军损失兵力:{1}", battleHero.name, (int)Math.Round(battleHero.solider - drjSoldiers, 0));
-            faillStr += string.Format("\n{0}军剩余兵力:{1}", battleHero.name, (int)Math.Round(Mathf.Max(0, drjSoldiers), 0));
-            faillStr += string.Format("\n你军损失兵力:{0}", LifeManager.share.Soldiers);
+            string failStr = "【战败】你被" + battleHero.name + "军大败";
+            failStr += string.Format("\n{0}军损失兵力:{1}", battleHero.name, (int)Math.Round(battleHero.solider - enemySoldiers, 0));
+            failStr += string.Format("\n{0}军剩余兵力:{1}", battleHero.name, (int)Math.Round(Mathf.Max(0, enemySoldiers), 0));
+            failStr += string.Format("\n你军损失兵力:{0}", LifeManager.share.Soldiers);
             EventData eventData = new EventData();
-            eventData.desc = faillStr;
+            eventData.desc = failStr;
             eventComponent = GameEntry.GetComponent<EventComponent>();
             eventComponent.Fire(this, PassYearEventArgs.Create(eventData));
             战斗信息 s = new 战斗信息();
-            s.描述 = faillStr;
+            s.描述 = failStr;
             s.类型 = "战败";
             LifeManager.share.存储的战斗信息 = s;
-            LifeManager.share.Soldiers = (int)Mathf.Max(0, rbmlSoldiers);
+            LifeManager.share.Soldiers = (int)Mathf.Max(0, heroSoldiers);
             fightBattleEnemy = new List<BattleHero>();
 
         }
