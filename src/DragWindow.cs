@@ -17,7 +17,6 @@ public class DragWindow : Window {
         shut.onClick.Add(() => { this.Hide(); });
         GTextField useText = use.GetChild("text").asTextField;
 
-        string value = equipment.name;
         useText.text = "服用";
 
         use.onClick.Add(() => {

@@ -15,7 +15,6 @@ public class EquipmentWindow : Window {
     public void setEquipment(Equipment equipment) {
         GButton confirm = this.contentPane.GetChild("confirm").asButton;
         confirm.text = "确定";
-        string value = equipment.name;
         confirm.onClick.Add(() => { this.Hide(); });
         GTextField typeText = this.contentPane.GetChild("type").asTextField;
         if (equipment.type == "坐骑") {
@@ -28,8 +27,8 @@ public class EquipmentWindow : Window {
             typeText.text = "宝物";
         }
 
-        GTextField controller1 = confirm.GetChild("text").asTextField;
-        controller1.text = "确定";
+        GTextField confirmText = confirm.GetChild("text").asTextField;
+        confirmText.text = "确定";
 
         SetGButton.setEquipment(contentPane.GetChild("item").asButton, equipment);
         GTextField desc = this.contentPane.GetChild("desc").asTextField;

@@ -39,39 +39,39 @@ public class EventShowWindow : Window {
     public void setInfo(EventData eventData) {
         隐藏头部战争名称();
         contentPane.GetChild("text").asTextField.text = eventData.desc;
-        GList controller1 = contentPane.GetChild("choseList").asList;
+        GList choseList = contentPane.GetChild("choseList").asList;
         string[] options = eventData.branch.Split('?')[1].Split(';');
         int id = 0;
         foreach (string choice in options) {
             id++;
-            var controller2 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-            GTextField controller3 = controller2.GetChild("num").asTextField;
+            var choiceButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+            GTextField numText = choiceButton.GetChild("num").asTextField;
 
             if (id == 1) {
-                controller3.text = "一";
+                numText.text = "一";
             }
             else if (id == 2) {
-                controller3.text = "二";
+                numText.text = "二";
             }
             else if (id == 3) {
-                controller3.text = "三";
+                numText.text = "三";
             }
             else if (id == 4) {
-                controller3.text = "四";
+                numText.text = "四";
             }
             else if (id == 5) {
-                controller3.text = "五";
+                numText.text = "五";
             }
             else if (id == 6) {
-                controller3.text = "六";
+                numText.text = "六";
             }
 
-            controller2.GetChild("text").asTextField.text = choice.Split('-')[0];
-            controller2.onClick.Add(() => { onClickItem(choice.Split('-')[1], eventData.英雄事件); });
-            controller1.AddChild(controller2);
+            choiceButton.GetChild("text").asTextField.text = choice.Split('-')[0];
+            choiceButton.onClick.Add(() => { onClickItem(choice.Split('-')[1], eventData.英雄事件); });
+            choseList.AddChild(choiceButton);
         }
 
-        controller1.height = options.Length * 94;
+        choseList.height = options.Length * 94;
 
         checkTheAge();
     }
@@ -79,19 +79,19 @@ public class EventShowWindow : Window {
     public void setBattleInfo(BattleHero heroData) {
         显示头部战争名称();
         contentPane.GetChild("title").asTextField.text = BattleManager.share.战场名称;
-        GList controller = contentPane.GetChild("choseList").asList;
+        GList choseList = contentPane.GetChild("choseList").asList;
         contentPane.GetChild("text").asTextField.text =
             $"{heroData.name}领军来犯\n【战力{heroData.combat}，兵马{heroData.solider}】\n【兵种:{heroData.type}】";
-        var controller1 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-        GTextField controller2 = controller1.GetChild("num").asTextField;
-        controller.AddChild(controller1);
-        controller2.text = "一";
-        controller1.GetChild("text").asTextField.text = "进攻";
-        controller1.onClick.Add(() => {
+        var attackButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+        GTextField attackNum = attackButton.GetChild("num").asTextField;
+        choseList.AddChild(attackButton);
+        attackNum.text = "一";
+        attackButton.GetChild("text").asTextField.text = "进攻";
+        attackButton.onClick.Add(() => {
             BattleManager.share.计算战斗(heroData);
             Hide();
         });
-        controller.height = 94;
+        choseList.height = 94;
 
         contentPane.GetChild("img").asLoader.url = "ui://Main/scene_4";
     }
@@ -104,35 +104,35 @@ public class EventShowWindow : Window {
         GTextField title = contentPane.GetChild("title").asTextField;
         title.text = "征兵";
 
-        GList controller = contentPane.GetChild("choseList").asList;
+        GList choseList = contentPane.GetChild("choseList").asList;
         contentPane.GetChild("text").asTextField.text = "钱粮充足，可招募义兵，以图大事。";
-        var controller1 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-        GTextField controller2 = controller1.GetChild("num").asTextField;
-        controller.AddChild(controller1);
-        controller2.text = "一";
-        controller1.GetChild("text").asTextField.text = "全部钱粮征兵";
-        controller1.onClick.Add(() => {
+        var allButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+        GTextField allNum = allButton.GetChild("num").asTextField;
+        choseList.AddChild(allButton);
+        allNum.text = "一";
+        allButton.GetChild("text").asTextField.text = "全部钱粮征兵";
+        allButton.onClick.Add(() => {
             eventComponent.Fire(this, 属性改变特效事件参数.Create(4));
             全部钱粮征兵();
             Hide();
         });
-        var controller3 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-        GTextField controller4 = controller3.GetChild("num").asTextField;
-        controller.AddChild(controller3);
-        controller4.text = "二";
-        controller3.GetChild("text").asTextField.text = "一半钱粮征兵";
-        controller3.onClick.Add(() => {
+        var halfButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+        GTextField halfNum = halfButton.GetChild("num").asTextField;
+        choseList.AddChild(halfButton);
+        halfNum.text = "二";
+        halfButton.GetChild("text").asTextField.text = "一半钱粮征兵";
+        halfButton.onClick.Add(() => {
             eventComponent.Fire(this, 属性改变特效事件参数.Create(4));
             钱粮一半征兵();
             Hide();
         });
-        var controller5 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-        GTextField controller6 = controller5.GetChild("num").asTextField;
-        controller.AddChild(controller5);
-        controller6.text = "三";
-        controller5.GetChild("text").asTextField.text = "不征兵";
-        controller5.onClick.Add(() => { Hide(); });
-        controller.height = 282;
+        var noneButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+        GTextField noneNum = noneButton.GetChild("num").asTextField;
+        choseList.AddChild(noneButton);
+        noneNum.text = "三";
+        noneButton.GetChild("text").asTextField.text = "不征兵";
+        noneButton.onClick.Add(() => { Hide(); });
+        choseList.height = 282;
 
         checkTheAge();
     }
@@ -141,7 +141,7 @@ public class EventShowWindow : Window {
         招募的英雄 = hero;
         GTextField title = contentPane.GetChild("title").asTextField;
         title.text = "招募";
-        GList controller = contentPane.GetChild("choseList").asList;
+        GList choseList = contentPane.GetChild("choseList").asList;
         GTextField text = contentPane.GetChild("text").asTextField;
         text.text = "有人向你引荐一位人才：";
         text.text += $"\n{hero.name}【武力:{hero.frc}，智力:{hero.itg}】\n特技:" +
@@ -153,20 +153,20 @@ public class EventShowWindow : Window {
             text.text += "\n若你与他【舌战】获胜，他愿从军听令。";
         }
 
-        var controller1 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-        GTextField controller2 = controller1.GetChild("num").asTextField;
-        controller.AddChild(controller1);
-        controller2.text = "一";
-        GTextField controller3 = controller1.GetChild("text").asTextField;
+        var recruitButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+        GTextField recruitNum = recruitButton.GetChild("num").asTextField;
+        choseList.AddChild(recruitButton);
+        recruitNum.text = "一";
+        GTextField recruitText = recruitButton.GetChild("text").asTextField;
         if (hero.frc > hero.itg) {
             eventComponent.Fire(this, 属性改变特效事件参数.Create(4));
-            controller3.text = "单挑";
+            recruitText.text = "单挑";
         }
         else {
-            controller3.text = "舌战";
+            recruitText.text = "舌战";
         }
 
-        controller1.onClick.Add(() => {
+        recruitButton.onClick.Add(() => {
             if (hero.frc > hero.itg) {
                 HeroManager.share.单挑(hero);
             }
@@ -176,22 +176,22 @@ public class EventShowWindow : Window {
 
             Hide();
         });
-        var controller4 = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
-        GTextField controller5 = controller4.GetChild("num").asTextField;
-        controller.AddChild(controller4);
-        controller5.text = "二";
-        controller4.GetChild("text").asTextField.text = "拒绝";
-        controller4.onClick.Add(() => { Hide(); });
-        var controller6 = UIPackage.CreateObject("Main", "EventAdSeletButton").asButton;
-        GTextField controller7 = controller6.GetChild("num").asTextField;
-        controller.AddChild(controller6);
-        controller7.text = "三";
-        controller6.GetChild("text").asTextField.text = "直接招募";
-        controller6.onClick.Add(() => {
+        var refuseButton = UIPackage.CreateObject("Main", "EventSeletButton").asButton;
+        GTextField refuseNum = refuseButton.GetChild("num").asTextField;
+        choseList.AddChild(refuseButton);
+        refuseNum.text = "二";
+        refuseButton.GetChild("text").asTextField.text = "拒绝";
+        refuseButton.onClick.Add(() => { Hide(); });
+        var adButton = UIPackage.CreateObject("Main", "EventAdSeletButton").asButton;
+        GTextField adNum = adButton.GetChild("num").asTextField;
+        choseList.AddChild(adButton);
+        adNum.text = "三";
+        adButton.GetChild("text").asTextField.text = "直接招募";
+        adButton.onClick.Add(() => {
             //观看广告
             adManager.ShowAd(奖励名称.招募副将);
         });
-        controller.height = 282;
+        choseList.height = 282;
 
         checkTheAge();
     }

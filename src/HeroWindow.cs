@@ -12,8 +12,8 @@ public class HeroWindow : Window {
         modal = true;
         SoundManager.share.PlayGetHeroEffect();
         GButton confirm = contentPane.GetChild("confirm").asButton;
-        GTextField close = confirm.GetChild("text").asTextField;
-        close.text = "确定";
+        GTextField confirmText = confirm.GetChild("text").asTextField;
+        confirmText.text = "确定";
         confirm.onClick.Add(() => {
             Action();
             Hide();

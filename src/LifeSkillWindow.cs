@@ -54,11 +54,11 @@ public class LifeSkillWindow : Window {
         item.GetChild("back").asLoader.url = "ui://Main/itemBack_" + skill.level;
         item.GetChild("name").asTextField.text = skill.name;
         contentPane.GetChild("desc").asTextField.text = skill.desc;
-        GList instantList = contentPane.GetChild("star_list").asList;
+        GList starList = contentPane.GetChild("star_list").asList;
         int num = skill.learnLevel;
         for (int i = 0; i < num; i++) {
             GImage star = UIPackage.CreateObject("Main", "star").asImage;
-            instantList.AddChild(star);
+            starList.AddChild(star);
         }
     }
 }

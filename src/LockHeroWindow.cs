@@ -62,13 +62,13 @@ public class LockHeroWindow : Window {
         this.hero = hero;
         contentPane.GetChild("hero_img").asCom.GetChild("hero_img").asLoader.url = "ui://Main/hero_" + hero.num;
         contentPane.GetChild("name").asTextField.text = hero.name;
-        GTextField controller1 = contentPane.GetChild("confirm").asButton.GetChild("text").asTextField;
-        controller1.text = unlockPrice.ToString();
+        GTextField priceText = contentPane.GetChild("confirm").asButton.GetChild("text").asTextField;
+        priceText.text = unlockPrice.ToString();
         if (HeroManager.share.AchNum < unlockPrice) {
-            controller1.color = ColorPresets.colorBad(default(UnityEngine.Color));
+            priceText.color = ColorPresets.colorBad(default(UnityEngine.Color));
         }
         else {
-            controller1.color = UnityEngine.Color.black;
+            priceText.color = UnityEngine.Color.black;
         }
     }
 

@@ -37,7 +37,6 @@ public class BagViewWindow : Window
         });
 
         treatureBtn = contentPane.GetChild("treature").asButton;
-        GTextField treatureText = treatureBtn.GetChild("name").asTextField;
 
         treatureBtn.onClick.Add(() =>
         {
@@ -163,7 +162,6 @@ public class BagViewWindow : Window
     {
         GButton itemBtn = (GButton)context.data;
         int index = list.GetChildIndex(itemBtn);
-        string nameText = itemBtn.GetChild("name").asTextField.text;
         EquipmentBreakDownWindow equipmentBreakDownWindow = new EquipmentBreakDownWindow();
         equipmentBreakDownWindow.Show();
         equipmentBreakDownWindow.Center();

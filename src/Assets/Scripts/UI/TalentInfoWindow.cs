@@ -13,7 +13,7 @@ public class TalentInfoWindow : Window
     }
 
     public ClickAction click;
-    public delegate void ClickAction(string name);
+    public delegate void ClickAction(string type);
 
     private GButton payButton;
     private GButton adButton;

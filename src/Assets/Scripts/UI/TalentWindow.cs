@@ -66,8 +66,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if(type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.name == talent1.name && x.hero == talent1.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.name == talent1.name && x.hero == talent1.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent1.isUnlock = 1;
                         t1Button.GetChild("lock_img").asImage.alpha = 0.0f;
@@ -111,8 +111,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if (type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.num == talent2.num && x.hero == talent2.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.num == talent2.num && x.hero == talent2.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent2.isUnlock = 1;
                         t2Button.GetChild("lock_img").asImage.alpha = 0.0f;
@@ -153,8 +153,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if (type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.num == talent3.num && x.hero == talent3.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.num == talent3.num && x.hero == talent3.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent3.isUnlock = 1;
                         t3Button.GetChild("lock_img").asImage.alpha = 0.0f;
@@ -194,8 +194,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if (type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.num == talent4.num && x.hero == talent4.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.num == talent4.num && x.hero == talent4.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent4.isUnlock = 1;
                         t4Button.GetChild("lock_img").asImage.alpha = 0.0f;
@@ -234,8 +234,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if (type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.num == talent5.num && x.hero == talent5.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.num == talent5.num && x.hero == talent5.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent5.isUnlock = 1;
                         t5Button.GetChild("lock_img").asImage.alpha = 0.0f;
@@ -274,8 +274,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if (type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.num == talent6.num && x.hero == talent6.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.num == talent6.num && x.hero == talent6.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent6.isUnlock = 1;
                         t6Button.GetChild("lock_img").asImage.alpha = 0.0f;
@@ -314,8 +314,8 @@ public class TalentWindow : Window
             tw.click = (type) => {
                 if (type == "1")
                 {
-                    var a = HeroManager.share.getTalents().Find(x => x.num == talent7.num && x.hero == talent7.hero);
-                    if (a.watchNum >= a.rareNum)
+                    var saved = HeroManager.share.getTalents().Find(x => x.num == talent7.num && x.hero == talent7.hero);
+                    if (saved.watchNum >= saved.rareNum)
                     {
                         talent7.isUnlock = 1;
                         t7Button.GetChild("lock_img").asImage.alpha = 0.0f;
