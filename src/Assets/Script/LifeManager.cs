@@ -243,7 +243,7 @@ public class LifeManager : MonoBehaviour
             eventComponent.Fire(this, RefreshStatusEvent.Create());
         }
     }
-    #endregion;
+    #endregion
 
     public int 武器的战败撤退概率;
     public int 装备的死亡功勋数;
@@ -713,8 +713,7 @@ public class LifeManager : MonoBehaviour
 
     public void 发现稀有物品()
     {
-        int @int = 1;
-        if (DoSomeThRate.share().isHit(@int))
+        if (DoSomeThRate.share().isHit(1))
         {
             HeroManager.share.发现稀有物品();
         }
@@ -748,8 +747,7 @@ public class LifeManager : MonoBehaviour
 
     private void 检查能否征兵()
     {
-        int @int = 10;
-        if (AGE % @int == 0 && AGE != 0 && 季节 == "春")
+        if (AGE % 10 == 0 && AGE != 0 && 季节 == "春")
         {
             征兵技能触发 = true;
         }
@@ -764,11 +762,11 @@ public class LifeManager : MonoBehaviour
         float num = 2f;
         if (LOY <= 20)
         {
-            num += (float)LOY / 3f;
+            num += LOY / 3f;
         }
         else
         {
-            num = 6f + (float)LOY / 10f;
+            num = 6f + LOY / 10f;
         }
         if (HeroManager.share.判断副将是否拥有该特技("眼力"))
         {

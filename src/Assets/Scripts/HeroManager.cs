@@ -374,16 +374,13 @@ public class HeroManager : MonoBehaviour
             }
         }
 
-        Equipment resultEquipment = findRareEquipment[Random.Range(0, findRareEquipment.Count)];
-        return resultEquipment;
+        return findRareEquipment[Random.Range(0, findRareEquipment.Count)];
     }
 
     public Equipment 随机获取一个丹药()
     {
-        List<Equipment> findRareEquipment = new List<Equipment>();
-        findRareEquipment = equipmentData.FindAll(x => x.secType == "丹药");
-        Equipment resultEquipment = findRareEquipment[Random.Range(0, findRareEquipment.Count)];
-        return resultEquipment;
+        List<Equipment> findRareEquipment = equipmentData.FindAll(x => x.secType == "丹药");
+        return findRareEquipment[Random.Range(0, findRareEquipment.Count)];
     }
 
     public Equipment makeEquipment(int rare,string type,string secType="")
@@ -404,8 +401,7 @@ public class HeroManager : MonoBehaviour
             }
         }
 
-        Equipment resultEquipment = findRareEquipment[Random.Range(0, findRareEquipment.Count)];
-        return resultEquipment;
+        return findRareEquipment[Random.Range(0, findRareEquipment.Count)];
     }
 
     public List<Equipment> getTenEquipments()
@@ -585,8 +581,7 @@ public class HeroManager : MonoBehaviour
     {
         if (!ES3.KeyExists("Talents"))
         {
-            List<Talent> val = new List<Talent>();
-            ES3.Save<List<Talent>>("Talents", val);
+            ES3.Save("Talents", new List<Talent>());
         }
 
         return ES3.Load<List<Talent>>("Talents");
@@ -596,13 +591,11 @@ public class HeroManager : MonoBehaviour
     {
         if (!ES3.KeyExists("Talents"))
         {
-            List<Talent> val = new List<Talent>();
-            ES3.Save<List<Talent>>("Talents", val);
+            ES3.Save("Talents", new List<Talent>());
         }
 
         List<Talent> talents = new List<Talent>();
-        List<Talent> val2 = ES3.Load<List<Talent>>("Talents");
-        foreach (Talent talent in val2)
+        foreach (Talent talent in ES3.Load<List<Talent>>("Talents"))
         {
             if (talent.hero == heroName)
             {
@@ -617,13 +610,11 @@ public class HeroManager : MonoBehaviour
     {
         if (!ES3.KeyExists("Talents"))
         {
-            List<Talent> val = new List<Talent>();
-            ES3.Save<List<Talent>>("Talents", val);
+            ES3.Save("Talents", new List<Talent>());
         }
 
         List<Talent> talents = new List<Talent>();
-        List<Talent> val2 = ES3.Load<List<Talent>>("Talents");
-        foreach (Talent talent in val2)
+        foreach (Talent talent in ES3.Load<List<Talent>>("Talents"))
         {
             if (talent.hero == heroName)
             {
@@ -639,12 +630,12 @@ public class HeroManager : MonoBehaviour
     {
         List<Talent> talents = ES3.Load<List<Talent>>("Talents");
         Talent retTalent = new Talent();
-        foreach (var tt in talents)
+        foreach (var talent in talents)
         {
-            if (tt.hero == heroName && tt.name == talentName)
+            if (talent.hero == heroName && talent.name == talentName)
             {
-                tt.isUnlock = 1;
-                retTalent = tt;
+                talent.isUnlock = 1;
+                retTalent = talent;
                 break;
             }
         }
@@ -1434,7 +1425,7 @@ public class HeroManager : MonoBehaviour
         {
             numRate += 30;
         }
-        LifeManager.share.Money -=(int) money;
+        LifeManager.share.Money -= money;
         LifeManager.share.Soldiers += (int)numRate;
         EventData eventData = new EventData();
         eventData.desc = $"你征集了{(int)numRate}兵力";
@@ -1666,16 +1657,14 @@ public class HeroManager : MonoBehaviour
     public Equipment 炼制丹药成功()
     {
         List<Equipment> findRareEquipment = equipmentLvl4Data.FindAll(x => x.secType == "丹药");
-        Equipment resultEquipment = findRareEquipment[Random.Range(0, findRareEquipment.Count)];
-        return resultEquipment;
+        return findRareEquipment[Random.Range(0, findRareEquipment.Count)];
     }
     /// <summary>
     /// 切磋获得稀有装备
     /// </summary>
     public void 发现稀有物品()
     {
-        List<Equipment> findRareEquipment = equipmentLvl4Data;
-        Equipment resultEquipment = findRareEquipment[Random.Range(0, findRareEquipment.Count)];
+        Equipment resultEquipment = equipmentLvl4Data[Random.Range(0, equipmentLvl4Data.Count)];
         TreatureGetWindow treatureGetWindow = new TreatureGetWindow();
         treatureGetWindow.Show();
         treatureGetWindow.Center();

@@ -105,7 +105,7 @@ public class HeroSelectView : Window
 
     int calculateAchCost(int num)
     {
-        var i = System.Math.Pow((double)statusCostRate, (double)(num + 1)) * 20;
+        var i = System.Math.Pow(statusCostRate, num + 1) * 20;
         return System.Convert.ToInt32(i);
     }
 

@@ -28,7 +28,7 @@ public class EventData:System.ICloneable
 
     public System.Object Clone()
     {
-        return this.MemberwiseClone() as EventData;
+        return this.MemberwiseClone();
     }
 
     public void 更新属性()

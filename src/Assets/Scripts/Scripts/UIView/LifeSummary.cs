@@ -19,7 +19,7 @@ public class LifeSummary : Window
   protected override void OnInit()
   {
 
-    AdManager adManager = GameObject.FindObjectOfType(typeof(AdManager)) as AdManager;
+    AdManager adManager = GameObject.FindObjectOfType<AdManager>();
     adManager.LoadAd("默认");
     contentPane = UIPackage.CreateObject("Main", "LifeSummary").asCom;
     modal = true;

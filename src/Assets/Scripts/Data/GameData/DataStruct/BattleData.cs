@@ -24,7 +24,7 @@ public class BattleHero : System.ICloneable
 
     public System.Object Clone()
     {
-        return this.MemberwiseClone() as BattleHero;
+        return this.MemberwiseClone();
     }
 }
 
@@ -121,7 +121,7 @@ public class BattleHeroSkill
 
     public System.Object Clone()
     {
-        return this.MemberwiseClone() as BattleHeroSkill;
+        return this.MemberwiseClone();
     }
 }
 
@@ -167,7 +167,7 @@ public class BattleMap
             data.frc += 10;
             data.itg += 10;
             data.combat = (int)(data.combat * 1.5f);
-            data.solider = (int)(data.solider * 2);
+            data.solider = data.solider * 2;
         }
         return data;
     }
