@@ -8,7 +8,7 @@ public class DoSomeThRate
         baseRate = 5.5f,
         ourSideDmgPara = 0.3f,
         enemySideDmgPara = 0.2f;
-    int baseAmy = 5000;
+    int baseArmy = 5000;
 
     int heroRate = 55,
         restRate = 85,
@@ -36,7 +36,7 @@ public class DoSomeThRate
 
     public int PlotDamage(int ourPara, int enemyPara, float skillRate)
     {
-        return (int)((((ourSidePlotPara * ourPara) - (enemySidePlotPara * enemyPara)) * baseAmy + baseAmy) * skillRate);
+        return (int)((((ourSidePlotPara * ourPara) - (enemySidePlotPara * enemyPara)) * baseArmy + baseArmy) * skillRate);
     }
 
     public int WarDamage(int ourTroops, int enemyTroops, float morale)

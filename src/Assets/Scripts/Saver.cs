@@ -32,7 +32,7 @@ public class Saver
     "风湿","胃炎","关节炎"
     };
 
-    string defultXlsxName = "LifeData";
+    string defaultXlsxName = "LifeData";
     Saver() { }
 
     public static Saver shared()
