@@ -26,6 +26,7 @@ namespace FairyGUI
 
         public void Add(EventCallback0 callback) { _callback0 -= callback; _callback0 += callback; }
         public void Add(EventCallback1 callback) { _callback1 -= callback; _callback1 += callback; }
+        public void Set(EventCallback0 callback) { _callback1 = null; _callback0 = callback; }
         public void Remove(EventCallback1 callback) { _callback1 -= callback; }
         public bool isEmpty => _callback0 == null && _callback1 == null;
         public void Call() { Call(null); }

@@ -64,6 +64,8 @@ namespace UnityGameFramework.Runtime
             }
         }
 
+        public bool Check(int id, EventHandler<GameEventArgs> handler) => handlers.TryGetValue(id, out var list) && list.Contains(handler);
+
         public void Fire(object sender, GameEventArgs e)
         {
             queue.Enqueue((sender, e));

@@ -32,5 +32,7 @@ namespace UnityEngine.Networking
             }
             return new AsyncOperation();
         }
+
+        public void Dispose() { downloadHandler.text = null; }
     }
 }

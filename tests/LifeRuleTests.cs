@@ -210,7 +210,11 @@ public class LifeRuleTests
         heroes.舌战(General("糜竺", 0, 20));
         Assert.Equal(21, life.Combat);
         Assert.Equal(money + 50, life.Money);
+        int staleEnds = 0;
+        GameHost.Find("list/4/anim").asMovieClip.onPlayEnd.Add(() => staleEnds++);
         heroes.招募(General("程普", 0, 0));
+        GameHost.Settle();
+        Assert.Equal(0, staleEnds);
         Assert.Equal(41, life.Combat);
         Assert.Equal(25, life.Soldiers);
         Assert.Equal(3, life.General);
@@ -231,6 +235,15 @@ public class LifeRuleTests
         Assert.Contains("糜竺被你的理论折服", screen);
         Assert.Contains("你不敌华雄的武艺", screen);
         Assert.Contains("你被华雄辩的哑口无言", screen);
+
+        int debatesWon = 0;
+        for (int i = 0; i < 300; i++)
+        {
+            life.ITG = 30;
+            heroes.舌战(General("糜竺", 0, 31));
+            debatesWon += life.ITG == 30 ? 1 : 0;
+        }
+        Assert.True(debatesWon < 150, debatesWon.ToString());
     }
 
     [Fact]
@@ -248,6 +261,11 @@ public class LifeRuleTests
             Assert.All(offer, x => Assert.Equal(price[x.level], x.money));
             Assert.All(offer, x => Assert.True(i % 2 == 0 || x.level == 4));
         }
+        BattleHeroSkill bargain = BattleManager.share.battleHeroSkillList.Find(x => x.skill == "讨价").Clone() as BattleHeroSkill;
+        bargain.learnLevel = 5;
+        life.battleSkillList = new List<BattleHeroSkill> { bargain };
+        Assert.All(HeroManager.share.getLearnSkill(false), x => Assert.Equal(price[x.level] * 9 / 10, x.money));
+        life.battleSkillList = new List<BattleHeroSkill>();
 
         life.Money = 1000;
         int frc = life.FRC, itg = life.ITG, loy = life.LOY, combat = life.Combat;

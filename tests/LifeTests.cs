@@ -57,8 +57,10 @@ public class LifeTests
     public void ClicksPassTheYearsWithEventsAndSeasons()
     {
         Play.Life();
+        UnityEngine.Material childhood = PeopleManager.share.幼年.GetComponent<UnityEngine.Renderer>().material;
         string screen = Play.Click("info_list");
         Assert.Contains("info_list/0/age: 0岁 :", screen);
+        Assert.True(childhood == null);
         Assert.Equal(1, LifeManager.share.AGE);
         int money = LifeManager.share.Money;
         Assert.True(money > 0);

@@ -917,6 +917,7 @@ public class LifeManager : MonoBehaviour
         {
             JsonConvert.DeserializeObject<T>(www.downloadHandler.text);
         }
+        www.Dispose();
     }
 
     private IEnumerator loadBabyhoodEvent()
@@ -938,6 +939,7 @@ public class LifeManager : MonoBehaviour
                 allEventList.Add(item);
             }
         }
+        www.Dispose();
     }
 
     private IEnumerator loadChildhoodEvent()
@@ -959,6 +961,7 @@ public class LifeManager : MonoBehaviour
                 allEventList.Add(item);
             }
         }
+        www.Dispose();
     }
 
     private IEnumerator loadJuvenileEvent()
@@ -980,6 +983,7 @@ public class LifeManager : MonoBehaviour
                 allEventList.Add(item);
             }
         }
+        www.Dispose();
     }
 
     private IEnumerator loadAdultEvent()
@@ -1001,6 +1005,7 @@ public class LifeManager : MonoBehaviour
                 allEventList.Add(item);
             }
         }
+        www.Dispose();
     }
 
     private IEnumerator loadMiddleAgedEvent()
@@ -1022,6 +1027,7 @@ public class LifeManager : MonoBehaviour
                 allEventList.Add(item);
             }
         }
+        www.Dispose();
     }
 
     private IEnumerator loadElderlyEvent()
@@ -1043,6 +1049,7 @@ public class LifeManager : MonoBehaviour
                 allEventList.Add(item);
             }
         }
+        www.Dispose();
     }
 
     public IEnumerator initHeroEvent(string heroName, Action<List<EventData>> taskCompletedCallBack)
@@ -1060,5 +1067,6 @@ public class LifeManager : MonoBehaviour
             list = JsonConvert.DeserializeObject<List<EventData>>(www.downloadHandler.text);
             taskCompletedCallBack(list);
         }
+        www.Dispose();
     }
 }

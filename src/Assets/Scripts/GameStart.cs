@@ -1107,7 +1107,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1121,7 +1121,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1135,7 +1135,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1149,7 +1149,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1163,7 +1163,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1177,7 +1177,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1191,7 +1191,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;
@@ -1205,7 +1205,7 @@ public class GameStart : MonoBehaviour
 		GMovieClip statusAnim = asCom.GetChild("anim").asMovieClip;
 		statusAnim.alpha = 1f;
 		statusAnim.SetPlaySettings(0, -1, 1, 0);
-		statusAnim.onPlayEnd.Add(delegate()
+		statusAnim.onPlayEnd.Set(delegate()
 		{
 			statusAnim.alpha = 0f;
 			statusAnim.playing = false;

@@ -143,6 +143,7 @@ public class HeroManager : MonoBehaviour
             }
             ES3.Save("Heroes", temps);
         }
+        www.Dispose();
     }
 
     public IEnumerator initEquipmentData()
@@ -207,6 +208,7 @@ public class HeroManager : MonoBehaviour
                 }
             }
         }
+        www.Dispose();
     }
 
     public IEnumerator initCodeData()
@@ -229,6 +231,7 @@ public class HeroManager : MonoBehaviour
                 ES3.Save("UsedCodes",new List<RewardCode>());
             }
         }
+        www.Dispose();
     }
     public IEnumerator initBootyData()
     {
@@ -246,6 +249,7 @@ public class HeroManager : MonoBehaviour
             bootyCodes = datas;
             ES3.Save("Bootys",bootyCodes);
         }
+        www.Dispose();
     }
     //兑换礼包码
     public  void 验证礼包码(string code)
@@ -1159,23 +1163,22 @@ public class HeroManager : MonoBehaviour
             {
                 skill.money = 等级4技能的5级消费;
             }
-            
-            if (share.isHaveSkillsSkill("讨价"))
-            {
-                skill.money -= Mathf.Max(1, (int)(skill.money * 0.10f));
-            }
-            else if (share.isHaveSkillsSkill("还价"))
-            {
-                skill.money -= Mathf.Max(1, (int)(skill.money * 0.15f));
-            }
-            else if (share.isHaveSkillsSkill("折扣"))
-            {
-                skill.money -= Mathf.Max(1, (int)(skill.money * 0.20f));
-            }
-            else if (share.isHaveSkillsSkill("免税"))
-            {
-                skill.money -= Mathf.Max(1, (int)(skill.money * 0.25f));
-            }
+        }
+        if (share.isHaveSkillsSkill("讨价"))
+        {
+            skill.money -= Mathf.Max(1, (int)(skill.money * 0.10f));
+        }
+        else if (share.isHaveSkillsSkill("还价"))
+        {
+            skill.money -= Mathf.Max(1, (int)(skill.money * 0.15f));
+        }
+        else if (share.isHaveSkillsSkill("折扣"))
+        {
+            skill.money -= Mathf.Max(1, (int)(skill.money * 0.20f));
+        }
+        else if (share.isHaveSkillsSkill("免税"))
+        {
+            skill.money -= Mathf.Max(1, (int)(skill.money * 0.25f));
         }
         return skill;
     }
@@ -1491,7 +1494,7 @@ public class HeroManager : MonoBehaviour
             rate = 10;
         }else if (num>0)
         {
-            rate = 60;
+            rate = 30;
         }else if (num==0)
         {
             rate = 50;

@@ -25,8 +25,17 @@ public class PeopleManager : MonoBehaviour
         显示幼年();
     }
 
+    void 销毁旧材质()
+    {
+        Destroy(this.幼年.GetComponent<Renderer>().material);
+        Destroy(this.青年.GetComponent<Renderer>().material);
+        Destroy(this.中年.GetComponent<Renderer>().material);
+        Destroy(this.老年.GetComponent<Renderer>().material);
+    }
+
     public void 显示幼年()
     {
+        销毁旧材质();
         Material targetMaterial1 = new Material(Shader.Find("Sprites/Default"));
         this.幼年.GetComponent<Renderer>().material = targetMaterial1;
 
@@ -44,6 +53,7 @@ public class PeopleManager : MonoBehaviour
     }
     public void 显示青年()
     {
+        销毁旧材质();
         Material targetMaterial1 = new Material(Shader.Find("Sprites/Default"));
         targetMaterial1.color = Color.clear;
         this.幼年.GetComponent<Renderer>().material = targetMaterial1;
@@ -61,6 +71,7 @@ public class PeopleManager : MonoBehaviour
     }
     public void 显示中年()
     {
+        销毁旧材质();
         Material targetMaterial1 = new Material(Shader.Find("Sprites/Default"));
         targetMaterial1.color = Color.clear;
         this.幼年.GetComponent<Renderer>().material = targetMaterial1;
@@ -78,6 +89,7 @@ public class PeopleManager : MonoBehaviour
     }
     public void 显示老年()
     {
+        销毁旧材质();
         Material targetMaterial1 = new Material(Shader.Find("Sprites/Default"));
         targetMaterial1.color = Color.clear;
         this.幼年.GetComponent<Renderer>().material = targetMaterial1;

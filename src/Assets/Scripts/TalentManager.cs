@@ -50,5 +50,6 @@ public class TalentManager : MonoBehaviour
             }
             ES3.Save("Talents", talents);
         }
+        www.Dispose();
     }
 }

@@ -91,6 +91,7 @@ public class BattleManager : MonoBehaviour
             battleList = list;
             loadBattleMapList();
         }
+        www.Dispose();
     }
     public IEnumerator loadBattleHeroList()
     {
@@ -107,6 +108,7 @@ public class BattleManager : MonoBehaviour
             List<BattleHero> list = JsonConvert.DeserializeObject<List<BattleHero>>(www.downloadHandler.text);
             battleHeroList = list;
         }
+        www.Dispose();
     }
     IEnumerator loadBattleHeroSkillList()
     {
@@ -123,6 +125,7 @@ public class BattleManager : MonoBehaviour
             List<BattleHeroSkill> list = JsonConvert.DeserializeObject<List<BattleHeroSkill>>(www.downloadHandler.text);
             battleHeroSkillList = list;
         }
+        www.Dispose();
     }
     void loadBattleMapList()
     {
@@ -148,6 +151,7 @@ public class BattleManager : MonoBehaviour
             list = JsonConvert.DeserializeObject<List<BattleMap>>(www.downloadHandler.text);
             callBack(list);
         }
+        www.Dispose();
     }
     #endregion
 

@@ -311,6 +311,9 @@ public class TalentInfoWindow : Window
     public override void Dispose()
     {
         base.Dispose();
-        GameEntry.GetComponent<EventComponent>().Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
+        if (GameEntry.GetComponent<EventComponent>().Check(广告观看完毕事件参数.EventId, watchedAD))
+        {
+            GameEntry.GetComponent<EventComponent>().Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
+        }
     }
 }
