@@ -311,9 +311,10 @@ public class TalentInfoWindow : Window
     public override void Dispose()
     {
         base.Dispose();
-        if (GameEntry.GetComponent<EventComponent>().Check(广告观看完毕事件参数.EventId, watchedAD))
+        var eventComponent = GameEntry.GetComponent<EventComponent>();
+        if (eventComponent.Check(广告观看完毕事件参数.EventId, watchedAD))
         {
-            GameEntry.GetComponent<EventComponent>().Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
+            eventComponent.Unsubscribe(广告观看完毕事件参数.EventId, watchedAD);
         }
     }
 }
